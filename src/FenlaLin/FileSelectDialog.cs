@@ -9,7 +9,7 @@ using System.Runtime.InteropServices;
 using Microsoft.Win32;
 using System.IO;
 using System.Threading;
-using EgShapeLib.IO;
+using static EgShapeLib.IO;
 using EgDbMgrCommon;
 
 namespace FenlaLin

@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 using System.Data.OracleClient;
 using EgDbMgrCommon;
-using EgShapeLib.IO;
+using static EgShapeLib.IO;
 
 namespace FenlaLin
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Data.OracleClient;
 using EgDbMgrCommon;
-using EgShapeLib.IO;
+using static EgShapeLib.IO;
 
 
 namespace FenlaLin
