@@ -94,6 +94,7 @@ namespace EgDbMgrCommon
         public cDbMgrLoader()
         {
             InitializeComponent();
+            m_cEgLog = new EgLog(true, "Ie" + GetType().Name, GetType().Name);
         }
 
         #region Properties
@@ -316,6 +317,7 @@ namespace EgDbMgrCommon
             }
             else
             {
+                progressBar1.Maximum = Math.Max(progressBar1.Maximum, Records);
                 progressBar1.PerformStep();
                 tbRecordDone.Text = buf;
                 tbRecordDone.Update();

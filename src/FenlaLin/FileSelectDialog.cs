@@ -921,7 +921,7 @@ namespace FenlaLin
                 for (int i = 0; i < cLeaseTractFile.Attributes.Length; i++)
                 {
                     AttributeDefinition attribDef = cLeaseTractFile.Attributes[i];
-                    Shape cShape = list[i];
+                    Shape cShape = list[0];
                     object attribVal = cShape.GetAttribute(attribDef);
                     switch (attribDef.Type)
                     {

@@ -1,0 +1,79 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+
+namespace FenlaLin.Tests
+{
+    // drives the dialogs as a user does: private members by name, message boxes answered
+    internal static class DialogHelper
+    {
+        private const BindingFlags Members = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
+
+        private static FieldInfo Field(object obj, string name)
+        {
+            for (Type type = obj.GetType(); type != null; type = type.BaseType)
+            {
+                FieldInfo field = type.GetField(name, Members | BindingFlags.DeclaredOnly);
+                if (field != null)
+                    return field;
+            }
+            throw new MissingFieldException(obj.GetType().Name, name);
+        }
+
+        public static T Get<T>(object obj, string name)
+        {
+            return (T)Field(obj, name).GetValue(obj);
+        }
+
+        public static void Set(object obj, string name, object value)
+        {
+            Field(obj, name).SetValue(obj, value);
+        }
+
+        public static void Call(object obj, string name, params object[] args)
+        {
+            obj.GetType().GetMethod(name, Members).Invoke(obj, args);
+        }
+
+        // runs the action on this thread, answering every message box that it opens; gives their texts
+        public static List<string> Answering(DialogResult answer, Action action)
+        {
+            List<string> texts = new List<string>();
+            using (System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                    {
+                        texts.Add(Get<string>(box, "msgbox_text"));
+                        box.DialogResult = answer;
+                    }
+                };
+                timer.Start();
+                action();
+            }
+            return texts;
+        }
+
+        // a loader dialog run by its ThreadProc on its own thread, as FileSelectDialog starts it
+        public static void RunLoader(Form loader, ThreadStart threadProc, Action<Form> whileOpen)
+        {
+            Thread thread = new Thread(threadProc);
+            thread.Start();
+            for (int i = 0; i < 200 && !(loader.IsHandleCreated && loader.Visible); i++)
+                Thread.Sleep(50);
+            try
+            {
+                whileOpen(loader);
+            }
+            finally
+            {
+                loader.Invoke((MethodInvoker)loader.Close);
+                thread.Join();
+            }
+        }
+    }
+}
