@@ -23,14 +23,14 @@ namespace FenlaLin.Tests
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 8).ToUpper();
         }
 
-        public static List<List<string>> Rows(DBMgrOracle db, string sql)
+        public static List<string[]> Rows(DBMgrOracle db, string sql)
         {
             List<CommonType.ORACLE_COLUMN_INFO> cols;
             db.GetRecords("select count(*) from (" + sql + ") q", out cols);
             int count = int.Parse(cols[0].ColValue);
             db.GetRecords(sql, out cols);
             int width = count == 0 ? 0 : cols.Count / count;
-            return Enumerable.Range(0, count).Select(r => cols.Skip(r * width).Take(width).Select(c => c.ColValue).ToList()).ToList();
+            return Enumerable.Range(0, count).Select(r => cols.Skip(r * width).Take(width).Select(c => c.ColValue).ToArray()).ToList();
         }
     }
 

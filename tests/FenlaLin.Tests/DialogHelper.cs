@@ -61,19 +61,44 @@ namespace FenlaLin.Tests
         // a loader dialog run by its ThreadProc on its own thread, as FileSelectDialog starts it
         public static void RunLoader(Form loader, ThreadStart threadProc, Action<Form> whileOpen)
         {
-            Thread thread = new Thread(threadProc);
-            thread.Start();
-            for (int i = 0; i < 200 && !(loader.IsHandleCreated && loader.Visible); i++)
-                Thread.Sleep(50);
-            try
+            using (ManualResetEvent shown = new ManualResetEvent(false))
             {
-                whileOpen(loader);
+                loader.Shown += (s, e) => shown.Set();
+                Thread thread = new Thread(threadProc);
+                thread.Start();
+                shown.WaitOne(TimeSpan.FromSeconds(30));
+                try
+                {
+                    whileOpen(loader);
+                }
+                finally
+                {
+                    // Mono may miss a Close that comes just as the modal loop starts: ask until it ends
+                    do
+                    {
+                        try { loader.BeginInvoke((MethodInvoker)loader.Close); }
+                        catch (InvalidOperationException) { }
+                    }
+                    while (!thread.Join(500));
+                }
             }
-            finally
+        }
+
+        // the loader dialog opened on the file as FileSelectDialog starts it: the counts it shows, Load pressed
+        // loads times, and the records done it shows then
+        public static List<string> OpenAndLoad(EgDbMgrCommon.cDbMgrLoader loader, System.Threading.ThreadStart threadProc, string file, string ds, int loads)
+        {
+            List<string> shown = new List<string>();
+            loader.ThreadWithState(Db.Login[0], Db.Login[1], Db.Login[2], file, ds);
+            RunLoader(loader, threadProc, dialog => dialog.Invoke((MethodInvoker)delegate
             {
-                loader.Invoke((MethodInvoker)loader.Close);
-                thread.Join();
-            }
+                shown.Add(Get<TextBox>(dialog, "tbRecords").Text);
+                shown.Add(Get<TextBox>(dialog, "tbField").Text);
+                for (int i = 0; i < loads; i++)
+                    Get<Button>(dialog, "buLoad").PerformClick();
+                shown.Add(Get<TextBox>(dialog, "tbRecordDone").Text);
+            }));
+            return shown;
         }
     }
 }

@@ -34,23 +34,6 @@ namespace FenlaLin.Tests
             return Path.Combine(m_szFolder, name + ".shp");
         }
 
-        // the loader dialog opened on the file as FileSelectDialog starts it: the counts it shows, Load pressed
-        // loads times, and the records done it shows then
-        private static List<string> OpenAndLoad(EgDbMgrCommon.cDbMgrLoader loader, System.Threading.ThreadStart threadProc, string file, string ds, int loads)
-        {
-            List<string> shown = new List<string>();
-            loader.ThreadWithState(Db.Login[0], Db.Login[1], Db.Login[2], file, ds);
-            DialogHelper.RunLoader(loader, threadProc, dialog => dialog.Invoke((MethodInvoker)delegate
-            {
-                shown.Add(DialogHelper.Get<TextBox>(dialog, "tbRecords").Text);
-                shown.Add(DialogHelper.Get<TextBox>(dialog, "tbField").Text);
-                for (int i = 0; i < loads; i++)
-                    DialogHelper.Get<Button>(dialog, "buLoad").PerformClick();
-                shown.Add(DialogHelper.Get<TextBox>(dialog, "tbRecordDone").Text);
-            }));
-            return shown;
-        }
-
         [Fact]
         public void CreateDS_ClonesTheTownshipTables()
         {
@@ -82,17 +65,17 @@ namespace FenlaLin.Tests
                                      new[] { "T1S R2W", "12", "22001" }, new[] { "T3N R4E", "7", "22003" });
 
             EgTownshipLoader loader = new EgTownshipLoader();
-            List<string> shown = OpenAndLoad(loader, loader.ThreadProc, file, ds, 2);
+            List<string> shown = DialogHelper.OpenAndLoad(loader, loader.ThreadProc, file, ds, 2);
             Assert.Equal(new[] { "2", "3", "2" }, shown);
 
-            List<List<string>> tri = Db.Rows(db, "select REFNUM, MINLON, MAXLON, MINLAT, MAXLAT, TRKEY, SVCLASS, AREACODE from " + ds + "_TRI order by REFNUM");
+            List<string[]> tri = Db.Rows(db, "select REFNUM, MINLON, MAXLON, MINLAT, MAXLAT, TRKEY, SVCLASS, AREACODE from " + ds + "_TRI order by REFNUM");
             Assert.Equal(6, tri.Count);
             Assert.Equal(new[] { "1", "-90", "-89", "29", "30", "R2W", "20", "22001" }, tri[0]);
             Assert.Equal(new[] { "2", "-88", "-87.5", "31", "32", "R2W", "20", "22001" }, tri[1]);
             Assert.Equal(new[] { "3", "-91", "-90.5", "28", "28.5", "R4E", "20", "22003" }, tri[2]);
             Assert.Equal("6", tri[5][0]);
 
-            List<List<string>> trv2 = Db.Rows(db, "select REFNUM, PTNUM, PTYPE, LAT, LON, SECNUM from " + ds + "_TRV2 where REFNUM = 2 order by PTNUM");
+            List<string[]> trv2 = Db.Rows(db, "select REFNUM, PTNUM, PTYPE, LAT, LON, SECNUM from " + ds + "_TRV2 where REFNUM = 2 order by PTNUM");
             Assert.Equal(new[] { "2", "1", "u", "31", "-88", "12" }, trv2[0]);
             Assert.Equal(new[] { "2", "2", "d", "32", "-88", "12" }, trv2[1]);
             Assert.Equal(4, trv2.Count);
@@ -110,9 +93,9 @@ namespace FenlaLin.Tests
                                      new[] { "J. O'Neal", "T&P", "12", "48201" }, new[] { "H&TC", "GC", "3", "48039" });
 
             EgSurveyLoader loader = new EgSurveyLoader();
-            Assert.Equal(new[] { "2", "4", "2" }, OpenAndLoad(loader, loader.ThreadProc, file, ds, 1));
+            Assert.Equal(new[] { "2", "4", "2" }, DialogHelper.OpenAndLoad(loader, loader.ThreadProc, file, ds, 1));
 
-            List<List<string>> sai = Db.Rows(db, "select REFNUM, MINLON, MAXLAT, SURVEY, RR_DISTRICT, SECTION, AREACODE from " + ds + "_SAI order by REFNUM");
+            List<string[]> sai = Db.Rows(db, "select REFNUM, MINLON, MAXLAT, SURVEY, RR_DISTRICT, SECTION, AREACODE from " + ds + "_SAI order by REFNUM");
             Assert.Equal(new[] { "1", "-90", "30", "J. O'Neal", "T&P", "12", "48201" }, sai[0]);
             Assert.Equal(new[] { "3", "-91", "28.5", "H&TC", "GC", "3", "48039" }, sai[2]);
             Assert.Equal(3, sai.Count);

@@ -173,6 +173,7 @@ namespace FenlaLin
     {
       bool bRet = false;
       string strWell = ParseSubString(strIN, nLen, fromIdx, toIdx, "bool ParseWellID").Trim().PadRight(12, '0');
+      WellID = strWell;
       int strLenTmp = strWell.Length;
       return (bRet);
     }
@@ -967,6 +968,7 @@ namespace FenlaLin
     {
       int nLen = szBuffer.Length;
       if (nLen < 12) return;
+      m_weh_hdr = weh_hdr;
       ParseWellID(szBuffer, nLen, 11, 12, ref weh_hdr.WELL_ID);
       weh_hdr.WELLKEY = ParseSubString(szBuffer, nLen, 000, 6, "Parse_Well_Header.WELLKEY ");
       weh_hdr.FIELD_DESC = ParseSubString(szBuffer, nLen, 083, 24, "Parse_Well_Header.FIELD_DESC ");
