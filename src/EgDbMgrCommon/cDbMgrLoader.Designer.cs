@@ -153,6 +153,7 @@ namespace EgDbMgrCommon
             this.buttonDataBrowser.Size = new System.Drawing.Size(115, 23);
             this.buttonDataBrowser.TabIndex = 8;
             this.buttonDataBrowser.Text = "Select Folder ...";
+            this.buttonDataBrowser.Click += new System.EventHandler(this.buttonDataBrowser_ChooseFile);
             // 
             // labelFile
             // 

@@ -196,6 +196,24 @@ namespace EgDbMgrCommon
             tb_Database.Text = m_DB;
             return m_strListDS.Count > 0;
         }
+
+        // by file, for a loader that names its file type: the chosen file goes to the data source box
+        // before the loader's own handler of the button reads it
+        private void buttonDataBrowser_ChooseFile(object sender, EventArgs e)
+        {
+            if (!rb_ByFile.Checked || m_strFile_Filter == null)
+                return;
+            OpenFileDialog dialog = new OpenFileDialog();
+            dialog.Title = m_strFile_Type;
+            dialog.Filter = m_strFile_Filter;
+            dialog.InitialDirectory = m_CurrDataFolder;
+            if (dialog.ShowDialog() == DialogResult.OK)
+            {
+                richTextFileBrowser.Text = m_strFileName = dialog.FileName;
+                m_CurrDataFolder = Path.GetDirectoryName(dialog.FileName);
+                m_Utility.Set_MRU_DataSource(m_strLoadType, m_CurrDataFolder);
+            }
+        }
         #endregion
 
         #region Logs and parsing
