@@ -255,7 +255,7 @@ namespace FenlaLin
                                 }
                                 Add_LEH_Information(attribute.Type, strFieldName, strValue);
                                 if (strFieldName == "LCN")
-                                    m_bExistedLENUM = m_dbOracle.IsStringItemExisted("LENUM", strValue, m_Dataset, "_LEH");
+                                    ConfigRefnum(strValue);
                                 break;
                             case IO.AttributeTypes.FLOAT:
                                 dblValue = IO.DBFReadDoubleAttribute(hDBF, i, j);
@@ -1363,6 +1363,9 @@ namespace FenlaLin
             // buttonDataBrowser
             // 
             this.buttonDataBrowser.Location = new System.Drawing.Point(562, 72);
+            this.buttonDataBrowser.Click += new System.EventHandler(this.buttonFileBrowser_Click);
+            this.rb_LoadALLFiles.CheckedChanged += new System.EventHandler(this.rb_LoadALLFiles_CheckedChanged);
+            this.rb_LoadSelected.CheckedChanged += new System.EventHandler(this.rb_LoadSelected_CheckedChanged);
             // 
             // buttonCreateDS
             // 
