@@ -95,6 +95,7 @@ namespace EgDbMgrCommon
             this.comboBoxDS.Name = "comboBoxDS";
             this.comboBoxDS.Size = new System.Drawing.Size(216, 23);
             this.comboBoxDS.TabIndex = 2;
+            this.comboBoxDS.TextChanged += new System.EventHandler(this.comboBoxDS_TextChanged);
             // 
             // rb_ByFile
             // 

@@ -197,6 +197,12 @@ namespace EgDbMgrCommon
             return m_strListDS.Count > 0;
         }
 
+        // a dataset name that is not in the list yet
+        private void comboBoxDS_TextChanged(object sender, EventArgs e)
+        {
+            m_bNewDataset = m_strListDS == null || !m_strListDS.Contains(comboBoxDS.Text.ToUpper());
+        }
+
         // by file, for a loader that names its file type: the chosen file goes to the data source box
         // before the loader's own handler of the button reads it
         private void buttonDataBrowser_ChooseFile(object sender, EventArgs e)
