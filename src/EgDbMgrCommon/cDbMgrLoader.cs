@@ -157,16 +157,14 @@ namespace EgDbMgrCommon
                 SetLogin(strInfo[0], strInfo[1], strInfo[2]);
 
             m_dbOracle = new DBMgrOracle2(m_UID, m_PWD, m_DB);
+            tb_Database.Text = m_DB;
             return bDBGood && m_dbOracle.M_oraConnection != null;
         }
 
         protected void LogIn_DB_Click(object sender, EventArgs e)
         {
             if (MakeOracleConnection())
-            {
-                tb_Database.Text = m_DB;
                 PopulateDS();
-            }
         }
 
         protected List<string> GetDSPrefix(CommonType.LoadType eLoadType)
@@ -193,7 +191,6 @@ namespace EgDbMgrCommon
                 return false;
             m_strListDS = m_dbOracle.GetDatasets(strList[0]);
             comboBoxDS.DataSource = m_strListDS;
-            tb_Database.Text = m_DB;
             return m_strListDS.Count > 0;
         }
 
