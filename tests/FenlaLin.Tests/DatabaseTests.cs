@@ -36,7 +36,7 @@ namespace FenlaLin.Tests
 
     public class DatabaseTests
     {
-        private static readonly List<string> WellTables = new List<string> { "WELL_HDR", "WEH_HDR", "WELL_OFFSHORE", "WELL_LOC",
+        internal static readonly List<string> WellTables = new List<string> { "WELL_HDR", "WEH_HDR", "WELL_OFFSHORE", "WELL_LOC",
             "WELL_COMM", "WELL_ONSHORE", "WELL_ONSTEXAS", "WEH_SPBHLOC", "WEH_ABHLOC", "WEH_CASE_INFO", "WEH_CASCOMP",
             "WEH_COMP_INFO", "WEH_DRLG", "WEH_MAINT" };
 

@@ -23,23 +23,6 @@ namespace FenlaLin.Tests
             Directory.Delete(m_szFolder, true);
         }
 
-        // a DBF file with shapelib's tools, named with the upper-case extension the loaders ask for
-        internal static void Dbf(string folder, string name, string[] fields, params string[][] records)
-        {
-            ShapeFileTests.Tool(folder, "dbfcreate", new[] { name }.Concat(fields).ToArray());
-            foreach (string[] record in records)
-                ShapeFileTests.Tool(folder, "dbfadd", new[] { name }.Concat(record).ToArray());
-            File.Move(Path.Combine(folder, name + ".dbf"), Path.Combine(folder, name + ".DBF"));
-        }
-
-        // a polygon shapefile of two leases
-        internal static void Shapes(string folder, string name)
-        {
-            ShapeFileTests.Tool(folder, "shpcreate", name, "polygon");
-            ShapeFileTests.Tool(folder, "shpadd", name, "-92", "30", "-92", "30.5", "-91.5", "30.5", "-92", "30");
-            ShapeFileTests.Tool(folder, "shpadd", name, "-93", "29", "-93", "29.25", "-92.75", "29.25", "-92.5", "29", "-93", "29");
-        }
-
         // Load pressed and answered Yes; the dialog's thread serves the loading thread until it ends
         internal static List<string> Load(Form dialog)
         {
@@ -64,10 +47,10 @@ namespace FenlaLin.Tests
             DBMgrOracle db = Db.Open();
             string ds = Db.NewName("LSE");
             db.CreateLeaseDataset(ds);
-            Shapes(m_szFolder, "txlse");
-            Dbf(m_szFolder, "txlse", new[] { "-s", "LCN", "10", "-n", "AREA", "12", "3", "-n", "PERIMETER", "12", "3", "-n", "LEASE_ID", "6", "0" },
+            ShapeFileTests.Polygons(m_szFolder, "txlse");
+            ShapeFileTests.Dbf(m_szFolder, "txlse", new[] { "-s", "LCN", "10", "-n", "AREA", "12", "3", "-n", "PERIMETER", "12", "3", "-n", "LEASE_ID", "6", "0" },
                 new[] { "22001L0001", "640.5", "4.25", "1" }, new[] { "22003L0002", "320", "3", "2" });
-            Dbf(m_szFolder, "txlhd", new[] { "-s", "LCN", "10", "-n", "DEED_ACRES", "12", "3", "-n", "CALC_ACRES", "12", "3",
+            ShapeFileTests.Dbf(m_szFolder, "txlhd", new[] { "-s", "LCN", "10", "-n", "DEED_ACRES", "12", "3", "-n", "CALC_ACRES", "12", "3",
                                              "-n", "REVISION_D", "8", "0", "-n", "EXPR_DATE", "8", "0", "-n", "ROY_PERCEN", "10", "5", "-n", "TERM__DATE", "3", "0" },
                 new[] { "22001L0001", "650", "648.25", "20100315", "20150315", "0.1875", "5" },
                 new[] { "22003L0002", "330", "329.5", "20110101", "20160101", "0.2", "3" });

@@ -32,10 +32,10 @@ namespace FenlaLin.Tests
         public void OwnershipLoader_CreatesTheDatasetAndLoadsHeadersAndPlats()
         {
             string ds = Db.NewName("OWN");
-            LeaseLoaderTests.Shapes(m_szFolder, "txown");
-            LeaseLoaderTests.Dbf(m_szFolder, "txown", new[] { "-s", "LCN", "12", "-n", "AREA", "12", "3", "-n", "PERIMETER", "12", "3", "-s", "GRANTEE", "30" },
+            ShapeFileTests.Polygons(m_szFolder, "txown");
+            ShapeFileTests.Dbf(m_szFolder, "txown", new[] { "-s", "LCN", "12", "-n", "AREA", "12", "3", "-n", "PERIMETER", "12", "3", "-s", "GRANTEE", "30" },
                 new[] { "22001L0001", "640.5", "4.25", "Acme Oil" }, new[] { "22003L0002", "320", "3", "Delta Gas" });
-            LeaseLoaderTests.Dbf(m_szFolder, "txphd", new[] { "-s", "LCN", "12", "-n", "DEED_ACRES", "12", "3", "-n", "CALC_ACRES", "12", "3", "-n", "REVISION_D", "8", "0" },
+            ShapeFileTests.Dbf(m_szFolder, "txphd", new[] { "-s", "LCN", "12", "-n", "DEED_ACRES", "12", "3", "-n", "CALC_ACRES", "12", "3", "-n", "REVISION_D", "8", "0" },
                 new[] { "22001L0001", "650", "648.25", "20100315" }, new[] { "22003L0002", "330", "329.5", "20110101" });
             DBMgrOracle db = Db.Open();
 
@@ -59,7 +59,7 @@ namespace FenlaLin.Tests
                     new[] { "1", "22001", "001L0001", "648.25", "650", "20100315" },
                     new[] { "2", "22003", "003L0002", "329.5", "330", "20110101" } },
                 Db.Rows(db, "select REFNUM, AREACODE, LENUM, ACR, INITA, REVDATE from " + ds + "_LEH order by REFNUM"));
-            Assert.Equal(new[] { new[] { "1", "4" }, new[] { "2", "5" } },
+            Assert.Equal(new[] { new[] { "1", "4" }, new[] { "2", "4" } },
                 Db.Rows(db, "select REFNUM, count(*) from " + ds + "_LEL group by REFNUM order by REFNUM"));
             Assert.Equal(new[] { new[] { "1", "Acme Oil" }, new[] { "2", "Delta Gas" } },
                 Db.Rows(db, "select CODE, OPERATOR from " + ds + "_OPERATORS order by CODE"));

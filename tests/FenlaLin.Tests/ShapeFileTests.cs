@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Linq;
 using System.IO;
 using System.Runtime.InteropServices;
 using EgShapeLib;
@@ -35,15 +36,29 @@ namespace FenlaLin.Tests
             }
         }
 
-        // two polygons, the first with two parts; fields NAME (text), CODE (integer), AREA (float)
+        // two polygons, the first with two parts
+        internal static void Polygons(string folder, string name)
+        {
+            Tool(folder, "shpcreate", name, "polygon");
+            Tool(folder, "shpadd", name, "-90", "29", "-90", "30", "-89", "30", "-90", "29", "+", "-88", "31", "-88", "32", "-87.5", "31", "-88", "31");
+            Tool(folder, "shpadd", name, "-91", "28", "-91", "28.5", "-90.5", "28.5", "-91", "28");
+        }
+
+        // a DBF file, named with the upper-case extension that the loaders ask for
+        internal static void Dbf(string folder, string name, string[] fields, params string[][] records)
+        {
+            Tool(folder, "dbfcreate", new[] { name }.Concat(fields).ToArray());
+            foreach (string[] record in records)
+                Tool(folder, "dbfadd", new[] { name }.Concat(record).ToArray());
+            File.Move(Path.Combine(folder, name + ".dbf"), Path.Combine(folder, name + ".DBF"));
+        }
+
+        // fields NAME (text), CODE (integer), AREA (float)
         private string MakeLeases()
         {
-            Tool(m_szFolder, "shpcreate", "lease", "polygon");
-            Tool(m_szFolder, "shpadd", "lease", "0", "0", "0", "1", "1", "1", "0", "0", "+", "2", "2", "2", "3", "3", "3", "2", "2");
-            Tool(m_szFolder, "shpadd", "lease", "5", "5", "5", "6", "6", "6", "5", "5");
-            Tool(m_szFolder, "dbfcreate", "lease", "-s", "NAME", "20", "-n", "CODE", "5", "0", "-n", "AREA", "10", "3");
-            Tool(m_szFolder, "dbfadd", "lease", "Lease A", "12", "1.5");
-            Tool(m_szFolder, "dbfadd", "lease", "B", "7", "2.25");
+            Polygons(m_szFolder, "lease");
+            Dbf(m_szFolder, "lease", new[] { "-s", "NAME", "20", "-n", "CODE", "5", "0", "-n", "AREA", "10", "3" },
+                new[] { "Lease A", "12", "1.5" }, new[] { "B", "7", "2.25" });
             return m_szFolder.Replace('/', '\\') + "\\lease.shp";
         }
 
@@ -61,8 +76,8 @@ namespace FenlaLin.Tests
             Assert.Single(shapes[1].Parts);
             IO.Shape.Part second = shapes[0].Parts[1];
             Assert.Equal(4, second.Count);
-            Assert.Equal(2.0, second[1].X);
-            Assert.Equal(3.0, second[1].Y);
+            Assert.Equal(-88.0, second[1].X);
+            Assert.Equal(32.0, second[1].Y);
 
             Assert.Equal(new[] { "NAME", "CODE", "AREA" }, Array.ConvertAll(file.Attributes, a => a.Name));
             Assert.Equal(new[] { IO.AttributeTypes.STRING, IO.AttributeTypes.Integer, IO.AttributeTypes.FLOAT },
@@ -76,7 +91,7 @@ namespace FenlaLin.Tests
         [Fact]
         public void DbfFunctions_ReadFieldsAndValuesByHandle()
         {
-            string szFile = MakeLeases().Replace(".shp", ".dbf");
+            string szFile = MakeLeases().Replace(".shp", ".DBF");
             int nFields = 0, nRecords = 0;
             uint hDBF = IO.OpenDBF(szFile, IO.AccessModes.READ, ref nFields, ref nRecords);
             Assert.Equal(3, nFields);

@@ -25,12 +25,8 @@ namespace FenlaLin.Tests
         // two polygons, the first with two parts, and one DBF record per polygon
         private string MakeShapes(string name, string[] fields, params string[][] records)
         {
-            ShapeFileTests.Tool(m_szFolder, "shpcreate", name, "polygon");
-            ShapeFileTests.Tool(m_szFolder, "shpadd", name, "-90", "29", "-90", "30", "-89", "30", "-90", "29", "+", "-88", "31", "-88", "32", "-87.5", "31", "-88", "31");
-            ShapeFileTests.Tool(m_szFolder, "shpadd", name, "-91", "28", "-91", "28.5", "-90.5", "28.5", "-91", "28");
-            ShapeFileTests.Tool(m_szFolder, "dbfcreate", new[] { name }.Concat(fields).ToArray());
-            foreach (string[] record in records)
-                ShapeFileTests.Tool(m_szFolder, "dbfadd", new[] { name }.Concat(record).ToArray());
+            ShapeFileTests.Polygons(m_szFolder, name);
+            ShapeFileTests.Dbf(m_szFolder, name, fields, records);
             return Path.Combine(m_szFolder, name + ".shp");
         }
 

@@ -8,10 +8,6 @@ namespace FenlaLin.Tests
 {
     public class WellLoaderTests : IDisposable
     {
-        private static readonly List<string> WellTables = new List<string> { "WELL_HDR", "WEH_HDR", "WELL_OFFSHORE", "WELL_LOC",
-            "WELL_COMM", "WELL_ONSHORE", "WELL_ONSTEXAS", "WEH_SPBHLOC", "WEH_ABHLOC", "WEH_CASE_INFO", "WEH_CASCOMP",
-            "WEH_COMP_INFO", "WEH_DRLG", "WEH_MAINT" };
-
         private readonly string m_szFile = Path.Combine(Path.GetTempPath(), "FenlaLinWells" + Guid.NewGuid().ToString("N") + ".txt");
 
         public WellLoaderTests()
@@ -64,7 +60,7 @@ namespace FenlaLin.Tests
         {
             DBMgrOracle db = Db.Open();
             string ds = Db.NewName("GOM");
-            db.CreateCloneDS("OOSA", ds, WellTables);
+            db.CreateCloneDS("OOSA", ds, DatabaseTests.WellTables);
             WriteWells();
 
             Assert.Equal(new[] { "2", "", "2" }, DialogHelper.OpenAndLoad(loader, threadProc, m_szFile, ds, 1));
