@@ -233,9 +233,12 @@ namespace EgDbMgrCommon
             m_cEgLogMisc.LogMsg("Start " + szLoaderName + " Loader ", 1);
         }
 
+        // the well files' fixed-width parsing, as EgOOSA_IO does it
+        private static readonly FenlaLin.EgOOSA_IO m_WellParser = new FenlaLin.EgOOSA_IO();
+
         protected string ParseSubString(string strIN, int strLen, int from, int to, string szLogInfo)
         {
-            return (((from + to) > strLen) ? ((from < strLen) ? strIN.Substring(from, strLen - from) : " ") : strIN.Substring(from, to));
+            return m_WellParser.ParseSubString(strIN, strLen, from, to, szLogInfo);
         }
 
         // number of wells (type 01 records) in the OOSA/SCOUT file

@@ -58,18 +58,28 @@ namespace FenlaLin.Tests
             return texts;
         }
 
-        // a loader dialog run by its ThreadProc on its own thread, as FileSelectDialog starts it
-        public static void RunLoader(Form loader, ThreadStart threadProc, Action<Form> whileOpen)
+        // the loader dialog run by its ThreadProc on its own thread, as FileSelectDialog starts it: the counts
+        // it shows on opening, Load pressed loads times, and the records done it shows then
+        public static List<string> OpenAndLoad(EgDbMgrCommon.cDbMgrLoader loader, ThreadStart threadProc, string file, string ds, int loads)
         {
-            using (ManualResetEvent shown = new ManualResetEvent(false))
+            List<string> shown = new List<string>();
+            loader.ThreadWithState(Db.Login[0], Db.Login[1], Db.Login[2], file, ds);
+            using (ManualResetEvent opened = new ManualResetEvent(false))
             {
-                loader.Shown += (s, e) => shown.Set();
+                loader.Shown += (s, e) => opened.Set();
                 Thread thread = new Thread(threadProc);
                 thread.Start();
-                shown.WaitOne(TimeSpan.FromSeconds(30));
+                opened.WaitOne(TimeSpan.FromSeconds(30));
                 try
                 {
-                    whileOpen(loader);
+                    loader.Invoke((MethodInvoker)delegate
+                    {
+                        shown.Add(Get<TextBox>(loader, "tbRecords").Text);
+                        shown.Add(Get<TextBox>(loader, "tbField").Text);
+                        for (int i = 0; i < loads; i++)
+                            Get<Button>(loader, "buLoad").PerformClick();
+                        shown.Add(Get<TextBox>(loader, "tbRecordDone").Text);
+                    });
                 }
                 finally
                 {
@@ -82,22 +92,6 @@ namespace FenlaLin.Tests
                     while (!thread.Join(500));
                 }
             }
-        }
-
-        // the loader dialog opened on the file as FileSelectDialog starts it: the counts it shows, Load pressed
-        // loads times, and the records done it shows then
-        public static List<string> OpenAndLoad(EgDbMgrCommon.cDbMgrLoader loader, System.Threading.ThreadStart threadProc, string file, string ds, int loads)
-        {
-            List<string> shown = new List<string>();
-            loader.ThreadWithState(Db.Login[0], Db.Login[1], Db.Login[2], file, ds);
-            RunLoader(loader, threadProc, dialog => dialog.Invoke((MethodInvoker)delegate
-            {
-                shown.Add(Get<TextBox>(dialog, "tbRecords").Text);
-                shown.Add(Get<TextBox>(dialog, "tbField").Text);
-                for (int i = 0; i < loads; i++)
-                    Get<Button>(dialog, "buLoad").PerformClick();
-                shown.Add(Get<TextBox>(dialog, "tbRecordDone").Text);
-            }));
             return shown;
         }
     }
