@@ -349,13 +349,14 @@ namespace EgDbMgrCommon
             progressBar1.Update();
         }
 
-        // a load starts (true) or ends (false): the dataset and file choice wait for it
+        // a load starts (true): the progress of the one before is cleared; the loaders' own handlers
+        // enable and disable Load, and no call ends a load, so the dataset and file choice stay open
         public void InitializeControl(object obj)
         {
             if (InvokeOnOwner(InitializeControl, obj))
                 return;
-            bool bLoading = Convert.ToBoolean(obj);
-            comboBoxDS.Enabled = buttonCreateDS.Enabled = buttonDataBrowser.Enabled = LogIn_DB.Enabled = !bLoading;
+            if (Convert.ToBoolean(obj))
+                progressBar1.Value = progressBar1.Minimum;
         }
 
         // the running load can be stopped (true) or not (false)

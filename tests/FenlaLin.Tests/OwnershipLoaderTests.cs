@@ -47,11 +47,17 @@ namespace FenlaLin.Tests
                 foreach (string table in new[] { "_LEH", "_LEO", "_LEL", "_LEL2" })
                     Assert.True(db.IsTableExisted(ds + table));
 
-                ChooseDataset(dialog, ds);
-                LeaseLoaderTests.ChooseFolder(dialog, m_szFolder);
-                Assert.True(DialogHelper.Get<Button>(dialog, "buLoad").Enabled);
-                LeaseLoaderTests.Load(dialog);
-                LeaseLoaderTests.Load(dialog);
+                for (int i = 0; i < 2; i++)
+                {
+                    // the dataset, folder and login are open again after a load, and the folder enables Load
+                    foreach (string control in new[] { "comboBoxDS", "buttonCreateDS", "buttonDataBrowser", "LogIn_DB" })
+                        Assert.True(DialogHelper.Get<Control>(dialog, control).Enabled, control);
+                    ChooseDataset(dialog, ds);
+                    LeaseLoaderTests.ChooseFolder(dialog, m_szFolder);
+                    Assert.True(DialogHelper.Get<Button>(dialog, "buLoad").Enabled);
+                    LeaseLoaderTests.Load(dialog);
+                    Assert.False(DialogHelper.Get<Button>(dialog, "buLoad").Enabled);
+                }
                 dialog.Close();
             }
 
