@@ -46,7 +46,7 @@ namespace FenlaLin.Tests
         {
             DBMgrOracle db = Db.Open();
             string ds = Db.NewName("LSE");
-            db.CreateLeaseDataset(ds);
+            db.RecreateTable("TOBIN", ds, "LEH");
             ShapeFileTests.Polygons(m_szFolder, "txlse");
             ShapeFileTests.Dbf(m_szFolder, "txlse", new[] { "-s", "LCN", "10", "-n", "AREA", "12", "3", "-n", "PERIMETER", "12", "3", "-n", "LEASE_ID", "6", "0" },
                 new[] { "22001L0001", "640.5", "4.25", "1" }, new[] { "22003L0002", "320", "3", "2" });
