@@ -49,7 +49,7 @@ namespace FenlaLin.Tests
                 Header("177154001200", "O'BRIEN FIELD"),
                 Record("03", 15, "SS", 20, "45B", 27, "  500", 32, "N", 33, "  700", 38, "E"),
                 Record("04", 11, "ST01", 27, "  100", 32, "S", 33, "  200", 38, "W", 91, " 11100", 97, " 10900"),
-                Record("05", 15, "SURFACE", 27, "13.375", 45, "  1200", 57, "   800", 63, "    50"),
+                Record("05", 15, "SURFACE", 27, "13.375", 45, "  1200", 51, "  3400", 57, "   800", 63, "    50"),
                 Record("06", 15, "A", 20, "20050401", 28, "PRODUCING", 58, "10200.5", 66, "10250", 82, "150", 159, "BIG SAND"),
                 Record("07", 11, "OH", 15, "20050201", 31, "DRILLING", 41, "  5000", 47, "9.5"),
                 "SHORT",
@@ -80,8 +80,8 @@ namespace FenlaLin.Tests
                 Db.Rows(db, "select REFNUM, LOC_TYPE, BLK_NUM, BLK_EXT from " + ds + "_WEH_SPBHLOC order by REFNUM, LOC_TYPE"));
             Assert.Equal(new[] { new[] { "1", "ST01", "11100", "S" } },
                 Db.Rows(db, "select REFNUM, HOLE_ID, ABHL_MD, NS_DIR from " + ds + "_WEH_ABHLOC"));
-            Assert.Equal(new[] { new[] { "1", "SURFACE", "13.375", "1200" } },
-                Db.Rows(db, "select REFNUM, trim(CASING_TYPE), SIZE_AT_BASE, DEPTH_AT_TOP from " + ds + "_WEH_CASE_INFO"));
+            Assert.Equal(new[] { new[] { "1", "SURFACE", "13.375", "1200", "3400", "800", "50" } },
+                Db.Rows(db, "select REFNUM, trim(CASING_TYPE), SIZE_AT_BASE, DEPTH_AT_TOP, DEPTH_AT_BASE, SACKS, PENETRATION_DEPTH from " + ds + "_WEH_CASE_INFO"));
             Assert.Equal(new[] { new[] { "1", "PRODUCING", "20050401", "10200.5", "150", "BIG SAND" } },
                 Db.Rows(db, "select REFNUM, trim(STATUS), COMP_DATE, TOP_OF_PERF, INITIAL_PROD_OIL, trim(SAND_NAME) from " + ds + "_WEH_COMP_INFO"));
             Assert.Equal(new[] { new[] { "1", "20050201", "DRILLING", "5000", "9.5" } },

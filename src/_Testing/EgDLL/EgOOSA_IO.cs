@@ -880,7 +880,7 @@ namespace FenlaLin
       eCASE.CASING_TYPE = ParseSubString(szBuffer, nLen, 15, 12, "");
       double.TryParse(ParseSubString(szBuffer, nLen, 27, 18, ""), out eCASE.SIZE_AT_BASE);
       int.TryParse(ParseSubString(szBuffer, nLen, 45, 6, ""), out eCASE.DEPTH_AT_TOP);
-      int.TryParse(ParseSubString(szBuffer, nLen, 45, 6, ""), out eCASE.DEPTH_AT_BASE);
+      int.TryParse(ParseSubString(szBuffer, nLen, 51, 6, ""), out eCASE.DEPTH_AT_BASE);
       int.TryParse(ParseSubString(szBuffer, nLen, 63, 6, ""), out eCASE.PENETRATION_DEPTH);
       int.TryParse(ParseSubString(szBuffer, nLen, 57, 6, ""), out eCASE.SACKS);
 
