@@ -242,7 +242,7 @@ namespace EgDbMgrCommon
             // 
             // buttonSaveScreen
             // 
-            this.buttonSaveScreen.Location = new System.Drawing.Point(12, 336);
+            this.buttonSaveScreen.Location = new System.Drawing.Point(12, 314);
             this.buttonSaveScreen.Name = "buttonSaveScreen";
             this.buttonSaveScreen.Size = new System.Drawing.Size(115, 23);
             this.buttonSaveScreen.TabIndex = 16;
@@ -251,7 +251,7 @@ namespace EgDbMgrCommon
             // 
             // buLoad
             // 
-            this.buLoad.Location = new System.Drawing.Point(462, 336);
+            this.buLoad.Location = new System.Drawing.Point(462, 314);
             this.buLoad.Name = "buLoad";
             this.buLoad.Size = new System.Drawing.Size(100, 23);
             this.buLoad.TabIndex = 17;
@@ -260,7 +260,7 @@ namespace EgDbMgrCommon
             // buStop
             // 
             this.buStop.Enabled = false;
-            this.buStop.Location = new System.Drawing.Point(584, 336);
+            this.buStop.Location = new System.Drawing.Point(584, 314);
             this.buStop.Name = "buStop";
             this.buStop.Size = new System.Drawing.Size(100, 23);
             this.buStop.TabIndex = 18;
