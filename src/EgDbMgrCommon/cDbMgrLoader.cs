@@ -359,7 +359,8 @@ namespace EgDbMgrCommon
                 progressBar1.Value = progressBar1.Minimum;
         }
 
-        // the running load can be stopped (true) or not (false)
+        // the running load can be stopped (true) or not (false); the loaders call it with true when a load
+        // starts and again when Stop is pressed, and their own Stop handlers disable Stop where they want
         public void StopLoading(object obj)
         {
             if (InvokeOnOwner(StopLoading, obj))
