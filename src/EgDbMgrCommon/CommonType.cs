@@ -438,6 +438,7 @@ namespace EgDbMgrCommon
             public int PENETRATION_DEPTH;
             public int SACKS;
             public string COMMENTS;
+            public WEH_CASCOMP_STRUCT CASCOMP; // the record's own remark row
         }
 
         public struct WEH_COMP_INFO_STRUCT
@@ -462,6 +463,7 @@ namespace EgDbMgrCommon
             public float GRAVITY;
             public float CHOKE_SIZE;
             public string COMMENTS;
+            public WEH_CASCOMP_STRUCT CASCOMP; // the record's own remark row
         }
 
         public struct WEH_DRLG_INFO_STRUCT

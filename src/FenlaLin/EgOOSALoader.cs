@@ -201,7 +201,9 @@ namespace FenlaLin
                     int nLatLonCount = m_lis_LatLon_spbhloc.Count;
                     if (nLatLonCount > 0)
                     {
-                        m_eEgOOSA.GetLatLonFromPBHLoc(m_lis_LatLon_spbhloc);
+                        CommonType.LAT_LON_STRUCT sLatLon = m_eEgOOSA.GetLatLonFromPBHLoc(m_lis_LatLon_spbhloc);
+                        m_well_loc.BOTT_LAT27 = sLatLon.LAT;
+                        m_well_loc.BOTT_LONG27 = sLatLon.LON;
                     }
                 }
                 strSQL = strSQL + m_well_loc.BOTT_LAT27 + ",";
@@ -279,10 +281,10 @@ namespace FenlaLin
 
 
                     strSQL = "insert into " + m_DS_Text + "_WEH_CASCOMP values(";
-                    strSQL = strSQL + m_weh_cascomp.REFNUM + ",";
-                    strSQL = strSQL + m_weh_cascomp.REC_SEQ + ",";
-                    strSQL = strSQL + "'" + m_weh_cascomp.DATA_TYPE + "',";
-                    strSQL = strSQL + "'" + m_weh_cascomp.REMARK + "')";
+                    strSQL = strSQL + m_weh_comp[i].CASCOMP.REFNUM + ",";
+                    strSQL = strSQL + m_weh_comp[i].CASCOMP.REC_SEQ + ",";
+                    strSQL = strSQL + "'" + m_weh_comp[i].CASCOMP.DATA_TYPE + "',";
+                    strSQL = strSQL + "'" + m_weh_comp[i].CASCOMP.REMARK + "')";
                     m_dbOracle.InsertRecordToTable(strSQL);
 
                 }
@@ -326,10 +328,10 @@ namespace FenlaLin
                     m_dbOracle.InsertRecordToTable(strSQL);
 
                     strSQL = "insert into " + m_DS_Text + "_WEH_CASCOMP values(";
-                    strSQL = strSQL + m_weh_cascomp.REFNUM + ",";
-                    strSQL = strSQL + m_weh_cascomp.REC_SEQ + ",";
-                    strSQL = strSQL + "'" + m_weh_cascomp.DATA_TYPE + "',";
-                    strSQL = strSQL + "'" + m_weh_cascomp.REMARK + "')";
+                    strSQL = strSQL + m_weh_case[i].CASCOMP.REFNUM + ",";
+                    strSQL = strSQL + m_weh_case[i].CASCOMP.REC_SEQ + ",";
+                    strSQL = strSQL + "'" + m_weh_case[i].CASCOMP.DATA_TYPE + "',";
+                    strSQL = strSQL + "'" + m_weh_case[i].CASCOMP.REMARK + "')";
                     m_dbOracle.InsertRecordToTable(strSQL);
                 }
                 catch (Exception exp)
@@ -651,9 +653,9 @@ namespace FenlaLin
             INITIALIZE();
             nOOSA = 0;
 
-            using (FileStream fsSource = new FileStream(m_strFileName, FileMode.Open))
+            try
             {
-                try
+                using (FileStream fsSource = new FileStream(m_strFileName, FileMode.Open, FileAccess.Read))
                 {
                     TextReader tr = new StreamReader(fsSource);
                     String strLine;
@@ -714,6 +716,9 @@ namespace FenlaLin
                                 tmpSpbhloc.REFNUM = m_weh_hdr.REFNUM;
                                 m_eEgOOSA.Parse_WEH_SPBHLOC(strLine, ref tmpSpbhloc);
                                 m_weh_spbhloc.Add(tmpSpbhloc);
+                                CommonType.LAT_LON_STRUCT tmpLatLon = new CommonType.LAT_LON_STRUCT();
+                                if (m_eEgOOSA.ParseLatLon(strLine, nLineLen, 39, 13, 52, 13, ref tmpLatLon, ""))
+                                    m_lis_LatLon_spbhloc.Add(tmpLatLon);
                             }
                             if (nRecType == 4)          // ABHLOC
                             {
@@ -757,11 +762,11 @@ namespace FenlaLin
                     if (m_bLoadData == true)
                         Load_SCOUT_Data();
                 }
-                catch (Exception exp)
-                {
-                    m_cEgLog.LogMsg(exp.ToString(), 0);
-                    MessageBox.Show(exp.ToString());
-                }
+            }
+            catch (Exception exp)
+            {
+                m_cEgLog.LogMsg(exp.ToString(), 0);
+                MessageBox.Show(exp.ToString());
             }
         }
 

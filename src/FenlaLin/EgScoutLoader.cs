@@ -233,7 +233,9 @@ namespace FenlaLin
 					int n = m_lis_LatLon_spbhloc.Count;
 					if (n > 0)
 					{
-						m_eEgSCOUT.GetLatLonFromPBHLoc(m_lis_LatLon_spbhloc);
+						LAT_LON_STRUCT sLatLon = m_eEgSCOUT.GetLatLonFromPBHLoc(m_lis_LatLon_spbhloc);
+						m_well_loc.BOTT_LAT27 = sLatLon.LAT;
+						m_well_loc.BOTT_LONG27 = sLatLon.LON;
 					}
 				}
 				strTmpHold += m_well_loc.BOTT_LAT27 + ",";
@@ -311,10 +313,10 @@ namespace FenlaLin
 					m_dbOracle.InsertRecordToTable(strTmpHold);
 
 					strTmpHold = "insert into " + m_DS_Text + "_WEH_CASCOMP values(";
-					strTmpHold += m_weh_cascomp.REFNUM + ",";
-					strTmpHold += m_weh_cascomp.REC_SEQ + ",";
-					strTmpHold += "'" + m_weh_cascomp.DATA_TYPE + "',";
-					strTmpHold += "'" + m_weh_cascomp.REMARK + "')";
+					strTmpHold += m_weh_comp[i].CASCOMP.REFNUM + ",";
+					strTmpHold += m_weh_comp[i].CASCOMP.REC_SEQ + ",";
+					strTmpHold += "'" + m_weh_comp[i].CASCOMP.DATA_TYPE + "',";
+					strTmpHold += "'" + m_weh_comp[i].CASCOMP.REMARK + "')";
 					m_dbOracle.InsertRecordToTable(strTmpHold);
 				}
 			}
@@ -355,10 +357,10 @@ namespace FenlaLin
 					m_dbOracle.InsertRecordToTable(strTmpHold);
 
 					strTmpHold = "insert into " + m_DS_Text + "_WEH_CASCOMP values(";
-					strTmpHold += m_weh_cascomp.REFNUM + ",";
-					strTmpHold += m_weh_cascomp.REC_SEQ + ",";
-					strTmpHold += "'" + m_weh_cascomp.DATA_TYPE + "',";
-					strTmpHold += "'" + m_weh_cascomp.REMARK + "')";
+					strTmpHold += m_weh_case[i].CASCOMP.REFNUM + ",";
+					strTmpHold += m_weh_case[i].CASCOMP.REC_SEQ + ",";
+					strTmpHold += "'" + m_weh_case[i].CASCOMP.DATA_TYPE + "',";
+					strTmpHold += "'" + m_weh_case[i].CASCOMP.REMARK + "')";
 					m_dbOracle.InsertRecordToTable(strTmpHold);
 
 
@@ -683,9 +685,9 @@ namespace FenlaLin
 		{
 			INITIALIZE();
 			nOOSA = 0;
-			using (FileStream fs = new FileStream(m_strFileName, FileMode.Open))
+			try
 			{
-				try
+				using (FileStream fs = new FileStream(m_strFileName, FileMode.Open, FileAccess.Read))
 				{
 					TextReader tr = new StreamReader(fs);
 					string tempHold;
@@ -715,6 +717,7 @@ namespace FenlaLin
 									m_weh_case.Clear();
 									m_weh_comp.Clear();
 									m_weh_drlg.Clear();
+									m_lis_LatLon_spbhloc.Clear();
                                 }
 
 								nOOSA++;
@@ -756,6 +759,9 @@ namespace FenlaLin
 								tmpGSpbhloc.REFNUM = m_weh_hdr.REFNUM;
 								m_eEgSCOUT.Parse_WEH_SPBHLOC(tempHold, ref tmpGSpbhloc);
 								m_weh_spbhloc.Add(tmpGSpbhloc);
+								LAT_LON_STRUCT tmpLatLon = new LAT_LON_STRUCT();
+								if (m_eEgSCOUT.ParseLatLon(tempHold, tmp, 39, 13, 52, 13, ref tmpLatLon, ""))
+									m_lis_LatLon_spbhloc.Add(tmpLatLon);
 							}
 							if (iWeh == 4)
 							{
@@ -797,11 +803,11 @@ namespace FenlaLin
 					if (m_bLoadData) Load_SCOUT_Data();
 
 				}
-				catch (System.Exception ex)
-				{
-					m_cEgLog.LogMsg(ex.ToString());
-					MessageBox.Show(ex.ToString());
-				}
+			}
+			catch (System.Exception ex)
+			{
+				m_cEgLog.LogMsg(ex.ToString());
+				MessageBox.Show(ex.ToString());
 			}
 		}
 

@@ -59,8 +59,8 @@ namespace FenlaLin.Tests
         }
 
         // the loader dialog run by its ThreadProc on its own thread, as FileSelectDialog starts it: the counts
-        // it shows on opening, Load pressed loads times, and the records done it shows then
-        public static List<string> OpenAndLoad(EgDbMgrCommon.cDbMgrLoader loader, ThreadStart threadProc, string file, string ds, int loads)
+        // it shows on opening, Load pressed loads times (after beforeLoad), the messages and the records done it shows then
+        public static List<string> OpenAndLoad(EgDbMgrCommon.cDbMgrLoader loader, ThreadStart threadProc, string file, string ds, int loads, Action beforeLoad = null)
         {
             List<string> shown = new List<string>();
             loader.ThreadWithState(Db.Login[0], Db.Login[1], Db.Login[2], file, ds);
@@ -76,8 +76,12 @@ namespace FenlaLin.Tests
                     {
                         shown.Add(Get<TextBox>(loader, "tbRecords").Text);
                         shown.Add(Get<TextBox>(loader, "tbField").Text);
-                        for (int i = 0; i < loads; i++)
-                            Get<Button>(loader, "buLoad").PerformClick();
+                        beforeLoad?.Invoke();
+                        shown.AddRange(Answering(DialogResult.OK, () =>
+                        {
+                            for (int i = 0; i < loads; i++)
+                                Get<Button>(loader, "buLoad").PerformClick();
+                        }));
                         shown.Add(Get<TextBox>(loader, "tbRecordDone").Text);
                     });
                 }

@@ -45,9 +45,9 @@ namespace FenlaLin.Tests
             string ds = Db.NewName("PAL");
             File.WriteAllLines(m_szFile, new[] {
                 "RECORD,WELL_ID,MDEPTH,FAUNA,AGE,ECOZONE,COMMENTS,SOURCE",
-                "20101110,\"177154001200\",10200,Bigenerina A,12.5,MN,\"first top\",PDI",
+                "20101110,\"177154001200\",10200,Bigenerina A,12.5,MN,\"first top, revised\",PDI",
                 "20101110,\"177154001200\",11050,Robulus L,13.25,OB,O'Brien's pick,PDI",
-                "20101112,\"177154001300\",9800,Cibicides,11,IN,,PALEO-DATA-SERVICES-INC" });
+                "20101112,\"177154001300\",9800,Cibicides,11,IN,,PALEO-DATA-SERVICES-INC", "" });
             DBMgrOracle db = Db.Open();
 
             using (EgPaleoLoader dialog = new EgPaleoLoader())
@@ -67,9 +67,9 @@ namespace FenlaLin.Tests
             Assert.Equal(new[] { new[] { "1", "177154001200", "20101110", today }, new[] { "2", "177154001300", "20101112", today } },
                 Db.Rows(db, "select REFNUM, WELL_ID, FILE_ID, ENTRY_DATE from " + ds + "_WTOP_CNTL order by REFNUM"));
             Assert.Equal(new[] {
-                    new[] { "1", "Bigenerina A", "10200", "12.5", "MN", "first top", "PDI" },
+                    new[] { "1", "Bigenerina A", "10200", "12.5", "MN", "first top, revised", "PDI" },
                     new[] { "1", "Robulus L", "11050", "13.25", "OB", "O'Brien's pick", "PDI" },
-                    new[] { "2", "Cibicides", "9800", "11", "IN", "", "PALEO-DATA-SERVICES" } },
+                    new[] { "2", "Cibicides", "9800", "11", "IN", "", "PALEO-DATA-SERVICES-" } },
                 Db.Rows(db, "select REFNUM, NAME, TOP_MDEPTH, TOP_TIME, ECOZONE, COMM, COMPANY_SOURCE from " + ds + "_WTOP_DATA order by REFNUM, TOP_MDEPTH"));
         }
 

@@ -42,16 +42,19 @@ namespace FenlaLin.Tests
                 392, "28.5123", 405, "-91.2345", 489, "0042", 493, "BIG ONE", 513, "RIG 7");
         }
 
-        // two wells, the first with a 03, 04, 05, 06 and 07 record; a short line between them
+        // two wells, the first with a 03 (bottom hole lat/lon), 04, 05 and 06 (with remarks) and three 07 records
+        // (the second with no valid date, the third cut short); a short line between them
         private void WriteWells()
         {
             File.WriteAllLines(m_szFile, new[] {
                 Header("177154001200", "O'BRIEN FIELD"),
-                Record("03", 15, "SS", 20, "45B", 27, "  500", 32, "N", 33, "  700", 38, "E"),
+                Record("03", 15, "SS", 20, "45B", 27, "  500", 32, "N", 33, "  700", 38, "E", 39, "28.6", 52, "-91.3"),
                 Record("04", 11, "ST01", 27, "  100", 32, "S", 33, "  200", 38, "W", 91, " 11100", 97, " 10900"),
-                Record("05", 15, "SURFACE", 27, "13.375", 45, "  1200", 51, "  3400", 57, "   800", 63, "    50"),
-                Record("06", 15, "A", 20, "20050401", 28, "PRODUCING", 58, "10200.5", 66, "10250", 82, "150", 159, "BIG SAND"),
+                Record("05", 15, "SURFACE", 27, "13.375", 45, "  1200", 51, "  3400", 57, "   800", 63, "    50", 79, "0011", 83, "CEMENTED OK"),
+                Record("06", 15, "A", 20, "20050401", 28, "PRODUCING", 58, "10200.5", 66, "10250", 82, "150", 159, "BIG SAND", 189, "0010", 193, "PERFORATED"),
                 Record("07", 11, "OH", 15, "20050201", 31, "DRILLING", 41, "  5000", 47, "9.5"),
+                Record("07", 11, "OH", 15, "2005XX01", 31, "TESTING"),
+                "WK000107002OH  2005",
                 "SHORT",
                 Header("177154001300", "WEST CAMERON") });
         }
@@ -73,8 +76,8 @@ namespace FenlaLin.Tests
                 Db.Rows(db, "select REFNUM, WELL_ID, trim(FIELD_NAME), OPERATOR_CODE, SPUD_DATE from " + ds + "_WELL_HDR order by REFNUM"));
             Assert.Equal(new[] { "1", "EI", "123", "A", "124", "120" },
                 Db.Rows(db, "select REFNUM, trim(SURF_AREA), SURF_BLOCK, SURF_BEXT, BOTT_BLOCK, WATER_DEPTH from " + ds + "_WELL_OFFSHORE order by REFNUM")[0]);
-            Assert.Equal(new[] { "1", "28.5123", "-91.2345" },
-                Db.Rows(db, "select REFNUM, SURF_LAT27, SURF_LONG27 from " + ds + "_WELL_LOC order by REFNUM")[0]);
+            Assert.Equal(new[] { new[] { "1", "28.5123", "-91.2345", "28.6", "-91.3" }, new[] { "2", "28.5123", "-91.2345", "28.5123", "-91.2345" } },
+                Db.Rows(db, "select REFNUM, SURF_LAT27, SURF_LONG27, BOTT_LAT27, BOTT_LONG27 from " + ds + "_WELL_LOC order by REFNUM"));
 
             Assert.Equal(new[] { new[] { "1", "02", "123", "A" }, new[] { "1", "04", "45", "B" }, new[] { "2", "02", "123", "A" } },
                 Db.Rows(db, "select REFNUM, LOC_TYPE, BLK_NUM, BLK_EXT from " + ds + "_WEH_SPBHLOC order by REFNUM, LOC_TYPE"));
@@ -84,8 +87,10 @@ namespace FenlaLin.Tests
                 Db.Rows(db, "select REFNUM, trim(CASING_TYPE), SIZE_AT_BASE, DEPTH_AT_TOP, DEPTH_AT_BASE, SACKS, PENETRATION_DEPTH from " + ds + "_WEH_CASE_INFO"));
             Assert.Equal(new[] { new[] { "1", "PRODUCING", "20050401", "10200.5", "150", "BIG SAND" } },
                 Db.Rows(db, "select REFNUM, trim(STATUS), COMP_DATE, TOP_OF_PERF, INITIAL_PROD_OIL, trim(SAND_NAME) from " + ds + "_WEH_COMP_INFO"));
-            Assert.Equal(new[] { new[] { "1", "20050201", "DRILLING", "5000", "9.5" } },
-                Db.Rows(db, "select REFNUM, SCOUT_DATE, trim(ACTIVITY), PRESDEP, MUD_WT from " + ds + "_WEH_DRLG"));
+            Assert.Equal(new[] { new[] { "1", "1", "20050201", "DRILLING", "5000", "9.5" }, new[] { "1", "1", "", "TESTING", "0", "0" }, new[] { "1", "2", "", "", "0", "0" } },
+                Db.Rows(db, "select REFNUM, REC_SEQ, SCOUT_DATE, trim(ACTIVITY), PRESDEP, MUD_WT from " + ds + "_WEH_DRLG order by REC_SEQ, SCOUT_DATE"));
+            Assert.Equal(new[] { new[] { "1", "1", "05", "CEMENTED OK" }, new[] { "1", "1", "06", "PERFORATED" } },
+                Db.Rows(db, "select REFNUM, REC_SEQ, DATA_TYPE, REMARK from " + ds + "_WEH_CASCOMP order by DATA_TYPE"));
             Assert.Equal(new[] { new[] { "1", "20060101", "42" }, new[] { "2", "20060101", "42" } },
                 Db.Rows(db, "select REFNUM, REACTIV_DATE, PROSPECT_CODE from " + ds + "_WEH_MAINT order by REFNUM"));
         }
@@ -95,6 +100,15 @@ namespace FenlaLin.Tests
         {
             EgOOSALoader loader = new EgOOSALoader();
             LoadsWellsAndTheirRecords(loader, loader.ThreadProc);
+        }
+
+        [Fact]
+        public void OosaLoader_SaysWhenItsFileIsGone()
+        {
+            WriteWells();
+            EgOOSALoader loader = new EgOOSALoader();
+            List<string> shown = DialogHelper.OpenAndLoad(loader, loader.ThreadProc, m_szFile, Db.NewName("GOM"), 1, () => File.Delete(m_szFile));
+            Assert.Contains("FileNotFoundException", shown[2]);
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using System.Drawing;
 using System.Threading;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using EgDbMgrCommon.EgUtility;
 using EgDbMgrCommon.EgDbUtility;
 
@@ -113,12 +114,12 @@ namespace FenlaLin
                         record.Trim();                        
                         string[] stringSeparators = new string[] { "," };
                         string[] fields = record.Split(stringSeparators, StringSplitOptions.None);
-                        lContinue = fields.Length > 0;
+                        lContinue = fields.Length > 1;
                         if (lContinue)
                         {
                             strWell = fields[1];
-                            strWell.TrimStart('"');
-                            strWell.TrimEnd('"');
+                            strWell = strWell.TrimStart('"');
+                            strWell = strWell.TrimEnd('"');
                             if (strWell.Length < 12) 
                                 lContinue = false;
                         }
@@ -243,7 +244,7 @@ namespace FenlaLin
                 strSQL = "";
                 saArr.Trim();
                 string[] stringSeparators = new string[] { "," };
-                saFields = saArr.Split(stringSeparators, StringSplitOptions.None);
+                saFields = Regex.Split(saArr, ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)"); // commas inside quotes stay in their field
                 bInsertToTable = saFields.Length > 0;
                 if (bInsertToTable)
                 {
@@ -328,7 +329,7 @@ namespace FenlaLin
                         {
                             string dbg_strLog = "Length of COMM exceeds 100 characters - " + dataStruct.COMM.Length.ToString(); // debuggin'
                             m_cEgLogSQL.LogMsg(dbg_strLog, 0);
-                            strTruncated = dataStruct.COMM.Substring(0, 99);
+                            strTruncated = dataStruct.COMM.Substring(0, 100);
                             dataStruct.COMM = strTruncated;
                         }
                         dataStruct.COMPANY_SOURCE = m_Utility.TrimString((String)saFields[7]);
@@ -336,7 +337,7 @@ namespace FenlaLin
                         {
                             string dbg_strLog = "Length of COMPANY_SOURCE exceeds 20 characters - " + dataStruct.COMPANY_SOURCE.Length.ToString(); // debuggin'
                             m_cEgLogSQL.LogMsg(dbg_strLog, 0);
-                            strTruncated = dataStruct.COMPANY_SOURCE.Substring(0, 19);
+                            strTruncated = dataStruct.COMPANY_SOURCE.Substring(0, 20);
                             dataStruct.COMPANY_SOURCE = strTruncated;
                         }
                         strSQL = PrepareSQLforDATA(dataStruct);
@@ -424,7 +425,7 @@ namespace FenlaLin
                         record.Trim();
                         string[] stringSeparators = new string[] { "," };
                          string[] fields = record.Split(stringSeparators, StringSplitOptions.None);
-                        bProceed = fields.Length > 0;
+                        bProceed = fields.Length > 1;
                         if (bProceed)
                         {      
                             dummyFileid = fields[0];

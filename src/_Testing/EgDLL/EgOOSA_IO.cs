@@ -23,7 +23,7 @@ namespace FenlaLin
     List<CommonType.WEH_CASE_INFO_STRUCT> m_weh_case;
     List<CommonType.WEH_COMP_INFO_STRUCT> m_weh_comp;
     List<CommonType.WEH_DRLG_INFO_STRUCT> m_weh_drlg;
-    List<CommonType.LAT_LON_STRUCT> m_lis_LatLon_spbhloc;
+    List<CommonType.LAT_LON_STRUCT> m_lis_LatLon_spbhloc = new List<CommonType.LAT_LON_STRUCT>();
     List<CommonType.LAT_LON_STRUCT> m_lis_LatLon_abhloc;
     protected List<CommonType.EG_AREACODE_STRUCT> m_lisEG_AREACODE;
 
@@ -230,14 +230,19 @@ namespace FenlaLin
       string szTemp;
 
       szTemp = ParseSubString(strIN, nLen, fromLatIdx, toLatIdx, "bool ParseLatLon");
-      float.TryParse(szTemp, out fLatTemp);
+      bool bLat = float.TryParse(szTemp, out fLatTemp);
 
       szTemp = ParseSubString(strIN, nLen, fromLonIdx, toLonIdx, "bool ParseLatLon");
-      float.TryParse(szTemp, out fLonTemp);
+      bool bLon = float.TryParse(szTemp, out fLonTemp);
 
-      if (IsLatLon(1, fLatTemp))
+      if (bLat && bLon && IsLatLon(1, fLatTemp))
       {
-        IsLatLon(2, fLonTemp);
+        bRet = IsLatLon(2, fLonTemp);
+      }
+      if (bRet)
+      {
+        eLatLon.LAT = fLatTemp;
+        eLatLon.LON = fLonTemp;
       }
 
       return (bRet);
@@ -300,7 +305,7 @@ namespace FenlaLin
       string szyear = szTemp.Substring(0, 4);
       bool b = long.TryParse(szTemp, out val);
       if (b)
-        b = (val >= 19000101 && val <= 20200101);
+        b = (val >= 19000101 && val <= long.Parse(DateTime.Today.ToString("yyyyMMdd")));
 
       if (b)
         iResult = szTemp;
@@ -402,7 +407,9 @@ namespace FenlaLin
           int lat_lon_cnt = m_lis_LatLon_spbhloc.Count;
           if (lat_lon_cnt > 0)
           {
-            GetLatLonFromPBHLoc();
+            CommonType.LAT_LON_STRUCT sLatLon = GetLatLonFromPBHLoc();
+            m_well_loc.BOTT_LAT27 = sLatLon.LAT;
+            m_well_loc.BOTT_LONG27 = sLatLon.LON;
           }
         }
         szSQL += m_well_loc.BOTT_LAT27 + ",";
@@ -701,8 +708,8 @@ namespace FenlaLin
       eDRLG.REFNUM = m_weh_hdr.REFNUM;
       int.TryParse(ParseSubString(szBuffer, nLen, 8, 3, "Parse_WEH_DRLG.REFNUM"), out eDRLG.REC_SEQ);
 
-      ParseDate(szBuffer, 15, 8, ref eDRLG.SCOUT_DATE);
-      eDRLG.SCOUT_DATE = ParseSubString(szBuffer, nLen, 15, 8, "Parse_WEH_DRLG.SCOUT_DATE");
+      if (nLen < 23 || !ParseDate(szBuffer, 15, 8, ref eDRLG.SCOUT_DATE))
+        eDRLG.SCOUT_DATE = " "; // no valid date: loaded as NULL
 
       eDRLG.ACTIVITY = ParseSubString(szBuffer, nLen, 31, 10, "Parse_WEH_DRLG.ACTIVITY");
       int.TryParse(ParseSubString(szBuffer, nLen, 41, 6, "Parse_WEH_DRLG.PRESDEP"), out eDRLG.PRESDEP);
@@ -774,10 +781,10 @@ namespace FenlaLin
           m_dbOracle.InsertRecordToTable(szSQL);
 
           szSQL = "insert into " + m_DS_Text + "_WEH_CASCOMP values(";
-          szSQL += m_weh_cascomp.REFNUM + ",";
-          szSQL += m_weh_cascomp.REC_SEQ + ",";
-          szSQL += "'" + m_weh_cascomp.DATA_TYPE + "',";
-          szSQL += "'" + m_weh_cascomp.REMARK + "')";
+          szSQL += m_weh_comp[ii].CASCOMP.REFNUM + ",";
+          szSQL += m_weh_comp[ii].CASCOMP.REC_SEQ + ",";
+          szSQL += "'" + m_weh_comp[ii].CASCOMP.DATA_TYPE + "',";
+          szSQL += "'" + m_weh_comp[ii].CASCOMP.REMARK + "')";
           m_dbOracle.InsertRecordToTable(szSQL);
         }
       }
@@ -795,8 +802,8 @@ namespace FenlaLin
       int nLen = szBuffer.Length;
 
       eCOMP.STATUS = ParseSubString(szBuffer, nLen, 28, 10, "");
-      ParseDate(szBuffer, 20, 8, ref eCOMP.COMP_DATE);
-      eCOMP.COMP_DATE = ParseSubString(szBuffer, nLen, 20, 8, "");
+      if (nLen < 28 || !ParseDate(szBuffer, 20, 8, ref eCOMP.COMP_DATE))
+        eCOMP.COMP_DATE = " "; // no valid date: loaded as NULL
       eCOMP.COMP_NAME = ParseSubString(szBuffer, nLen, 15, 5, "");
       eCOMP.SAND_NAME = ParseSubString(szBuffer, nLen, 159, 30, "");
       float.TryParse(ParseSubString(szBuffer, nLen, 38, 12, ""), out eCOMP.CHOKE_SIZE);
@@ -822,6 +829,7 @@ namespace FenlaLin
       int.TryParse(ParseSubString(szBuffer, nLen, 8, 3, ""), out eCASCOMP.REC_SEQ);
       eCASCOMP.DATA_TYPE = ParseSubString(szBuffer, nLen, 6, 2, "");
       eCASCOMP.REMARK = ParseSubString(eCOMP.COMMENTS, eCOMP.COMMENTS.Length, 0, 126, "");
+      eCOMP.CASCOMP = eCASCOMP;
     }
 
     //-------------------------------------------
@@ -855,10 +863,10 @@ namespace FenlaLin
           m_dbOracle.InsertRecordToTable(szSQL);
 
           szSQL = "insert into " + m_DS_Text + "_WEH_CASCOMP values(";
-          szSQL += m_weh_cascomp.REFNUM + ",";
-          szSQL += m_weh_cascomp.REC_SEQ + ",";
-          szSQL += "'" + m_weh_cascomp.DATA_TYPE + "',";
-          szSQL += "'" + m_weh_cascomp.REMARK + "')";
+          szSQL += m_weh_case[ii].CASCOMP.REFNUM + ",";
+          szSQL += m_weh_case[ii].CASCOMP.REC_SEQ + ",";
+          szSQL += "'" + m_weh_case[ii].CASCOMP.DATA_TYPE + "',";
+          szSQL += "'" + m_weh_case[ii].CASCOMP.REMARK + "')";
           m_dbOracle.InsertRecordToTable(szSQL);
 
         }
@@ -893,6 +901,7 @@ namespace FenlaLin
       m_weh_cascomp.DATA_TYPE = ParseSubString(szBuffer, nLen, 6, 2, " ");
       m_weh_cascomp.REMARK = '\0'.ToString();
       m_weh_cascomp.REMARK = ParseSubString(eCASE.COMMENTS, eCASE.COMMENTS.Length, 0, 126, " ");
+      eCASE.CASCOMP = m_weh_cascomp;
 
     }
 
@@ -1042,6 +1051,12 @@ namespace FenlaLin
         weh_maint.PROSPECT_NAME = ParseSubString(szBuffer, nLen, 493, 20, "");
         int nTmp_0 = weh_maint.REACTIV_DATE.Length;
       }
+      else
+      {
+        weh_maint.REACTIV_DATE = " ";
+        weh_maint.PROSPECT_CODE = 0;
+        weh_maint.PROSPECT_NAME = "";
+      }
 
       // Well_loc
       well_loc.PRIORITY = 1;
@@ -1071,9 +1086,9 @@ namespace FenlaLin
 
       nOOSA = 0;
 
-      using (FileStream fs = new FileStream(m_strFileName, FileMode.Open))
+      try
       {
-        try
+        using (FileStream fs = new FileStream(m_strFileName, FileMode.Open, FileAccess.Read))
         {
           TextReader chRd = new StreamReader(fs);
           string chLine;
@@ -1099,6 +1114,7 @@ namespace FenlaLin
                 {
                   Load_OOSA();
                   m_bLoadData = false;
+                  INITIALIZE();
                 }
                 nOOSA++;
                 CommonType.WEH_SPBHLOC_STRUCT eSPBHLOC = new CommonType.WEH_SPBHLOC_STRUCT();
@@ -1152,11 +1168,11 @@ namespace FenlaLin
           if (m_bLoadData)
             Load_OOSA();
         }
-        catch (Exception ex)
-        {
-          m_cEgLog.LogMsg(ex.ToString());
-          MessageBox.Show(ex.ToString());
-        }
+      }
+      catch (Exception ex)
+      {
+        m_cEgLog.LogMsg(ex.ToString());
+        MessageBox.Show(ex.ToString());
       }
     }
   }
