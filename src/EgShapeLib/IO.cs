@@ -164,7 +164,7 @@ namespace EgShapeLib
                     Shape shape = new Shape((ShapeTypes)obj.nSHPType, DbfHandle, i);
                     double[] adfX = new double[obj.nVertices];
                     double[] adfY = new double[obj.nVertices];
-                    int[] anStart = new int[obj.nParts];
+                    int[] anStart = new int[Math.Max(obj.nParts, 1)];
                     if (obj.nVertices > 0)
                     {
                         Marshal.Copy(obj.padfX, adfX, 0, obj.nVertices);
@@ -172,9 +172,10 @@ namespace EgShapeLib
                     }
                     if (obj.nParts > 0)
                         Marshal.Copy(obj.panPartStart, anStart, 0, obj.nParts);
-                    for (int j = 0; j < obj.nParts; j++)
+                    int nParts = (obj.nParts > 0 || obj.nVertices == 0) ? obj.nParts : 1; // points: one part of all vertices
+                    for (int j = 0; j < nParts; j++)
                     {
-                        int nEnd = (j + 1 < obj.nParts) ? anStart[j + 1] : obj.nVertices;
+                        int nEnd = (j + 1 < nParts) ? anStart[j + 1] : obj.nVertices;
                         Shape.Part part = new Shape.Part();
                         for (int k = anStart[j]; k < nEnd; k++)
                             part.Add(new Vertex { X = adfX[k], Y = adfY[k] });

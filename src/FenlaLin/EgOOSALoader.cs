@@ -650,6 +650,7 @@ namespace FenlaLin
 
         public void ParseOOSA()
         {
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US", false); // SQL numbers with a decimal point
             INITIALIZE();
             nOOSA = 0;
 

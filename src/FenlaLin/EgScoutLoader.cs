@@ -683,6 +683,7 @@ namespace FenlaLin
 
 		public void ParseSCOUT()
 		{
+			System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US", false); // SQL numbers with a decimal point
 			INITIALIZE();
 			nOOSA = 0;
 			try

@@ -78,6 +78,7 @@ namespace FenlaLin
         #region load data
         private bool LoadTobinTownshipShape()
         {
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US", false); // SQL numbers with a decimal point
             m_cEgLog = new EgDbMgrCommon.EgLog(true, "IeTownship", "Township");
             m_cEgLogDbg = new EgDbMgrCommon.EgLog(true, "IeTownshipDbg", "Township");
             m_cEgLogSQL = new EgDbMgrCommon.EgLog(true, "IeTownshipSQL", "Township");
@@ -167,6 +168,7 @@ namespace FenlaLin
                             case EgShapeLib.IO.AttributeTypes.String:
                                 string szTmp = obj.ToString();
                                 int x = szTmp.IndexOf(" ");
+                                if (x < 0) x = 0; // no space: the whole value is the key
                                 if (attribute.Name == "MTR")
                                 {
                                     trData.TRKEY = szTmp.Substring(x, szTmp.Length - x);
@@ -240,9 +242,14 @@ namespace FenlaLin
                                 trv2.SECNUM + ",'" + trv2.SECTEXT + "')";
                         recordInserted = m_dbOracle.InsertRecordToTable(strSQL);
                         if(recordInserted == false)
+                        {
+                            fLoadShape = false;
                             break;
+                        }
 
                     } //end point k
+                    if (fLoadShape == false)
+                        break;
                     /*
                      *  step 4: construct SQL to insert a record into the database
                      */
@@ -254,8 +261,13 @@ namespace FenlaLin
 
                     recordInserted = m_dbOracle.InsertRecordToTable(strSQL);
                     if (recordInserted == false)
+                    {
+                        fLoadShape = false;
                         break;
+                    }
                 } //loop of shape i_parts
+                if (fLoadShape == false)
+                    break;
 
                 m_cEgLog.LogMsg("  **********", EgDbMgrCommon.EgLog.I_TS_BITMASK_NONE);
 

@@ -269,7 +269,7 @@ namespace FenlaLin
 
         private bool LoadTobinSurveyShape2()
         {
-            bool bGood = false;
+            bool bGood = true; // the loader dialog runs on its own thread
             string ds = this.comboBoxDS.Text;
 
             EgSurveyLoader surveyLoader = new EgSurveyLoader();
@@ -583,7 +583,7 @@ namespace FenlaLin
 
         private bool LoadTobinTownshipShape4()
         {
-            bool bGood = false;
+            bool bGood = true; // the loader dialog runs on its own thread
             string ds = this.comboBoxDS.Text;
 
             EgTownshipLoader townshipLoader = new EgTownshipLoader();
@@ -683,6 +683,7 @@ namespace FenlaLin
                                     {
                                         szData = attribVal.ToString();
                                         pos = szData.IndexOf(" ");
+                                        if (pos < 0) pos = 0; // no space: the whole value is the key
                                         if (attribDef.Name == "MTR")
                                         {
                                             
@@ -856,6 +857,8 @@ namespace FenlaLin
                         }
 
                     }
+                    cLeaseTractFile.Dispose(); // no record to check the field names on
+                    return false;
                 }
 
                 for (int i = 0; i < list.Count; i++)
@@ -875,15 +878,15 @@ namespace FenlaLin
                         switch (attribDef.Type)
                         {
                             case AttributeTypes.STRING:
-                                m_cEgLog.LogMsg("STRING, " + attribDef.Name + "," + attribVal.ToString(),0);
+                                m_cEgLog.LogMsg("STRING, " + attribDef.Name + "," + attribVal,0);
                                 break;
 
                             case AttributeTypes.INTEGER:
-                                m_cEgLog.LogMsg("INTEGER, " + attribDef.Name + "," + attribVal.ToString(), 0);
+                                m_cEgLog.LogMsg("INTEGER, " + attribDef.Name + "," + attribVal, 0);
                                 break;
 
                             case AttributeTypes.DOUBLE:
-                                m_cEgLog.LogMsg("DOUBLE, " + attribDef.Name + "," + attribVal.ToString(), 0);
+                                m_cEgLog.LogMsg("DOUBLE, " + attribDef.Name + "," + attribVal, 0);
                                 break;
 
                             default:
@@ -1467,7 +1470,7 @@ namespace FenlaLin
         {
             string strFolder = "";
             RegistryKey baseKey = Registry.LocalMachine;
-            baseKey = baseKey.CreateSubKey(@"SOFTWARE\SOLLETRO\INTELLEX EXTENSION");
+            baseKey = baseKey.OpenSubKey(@"SOFTWARE\SOLLETRO\INTELLEX EXTENSION");
             if (baseKey != null)
             {
                 if (baseKey.GetValue(@"WORK_DIR") != null)
@@ -1478,6 +1481,7 @@ namespace FenlaLin
                         baseKey.Close();
                     }
                 }
+                baseKey.Close();
             }
 
             m_bFileReady = false;
@@ -1536,7 +1540,7 @@ namespace FenlaLin
             }
             else
             {
-                string strParent = m_strListDS[0];
+                string strParent = (m_strListDS.Count > 0) ? m_strListDS[0] : ""; // none: each prefix's own first dataset
                 for (int i = nCount - 1; i >= 0; i--)
                 {
                     string strPrefix = strList[i];

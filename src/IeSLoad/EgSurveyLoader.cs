@@ -92,6 +92,7 @@ namespace FenlaLin
 
         private bool LoadTobinSurveyShape()
         {
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US", false); // SQL numbers with a decimal point
             m_cEgLog = new EgLog(true, "IeSurvey", "Survey");
             m_cEgLogDbg = new EgLog(true, "IeSurveyDbg", "Survey");
             m_cEgLogSQL = new EgLog(true, "IeSurveySQL", "Survey");
@@ -259,8 +260,13 @@ namespace FenlaLin
                             "," + Point.PTNUM + ",'" + Point.PTYPE + "'," + Point.LAT + "," + Point.LON + ")";
                         bStatus = m_dbOracle.InsertRecordToTable(strStatement);
                         if (!bStatus)
+                        {
+                            bResult = false;
                             break;
+                        }
                     }
+                    if (!bResult)
+                        break;
                     strStatement = "insert into " + Dataset + "_SAI ";
                     strStatement += "values(";
                     strStatement += Main.REFNUM + ",";
@@ -291,8 +297,13 @@ namespace FenlaLin
                     m_cEgLog.LogMsg(strStatement, 0);
                     bStatus = m_dbOracle.InsertRecordToTable(strStatement);
                     if (!bStatus)
+                    {
+                        bResult = false;
                         break;
+                    }
                 }
+                if (!bResult)
+                    break;
                 m_cEgLog.LogMsg("  **********", 0);
                 ++nDoneSurveys;
                 SetProgress(nDoneSurveys);

@@ -58,7 +58,8 @@ namespace FenlaLin.Tests
             return texts;
         }
 
-        // the loader dialog run by its ThreadProc on its own thread, as FileSelectDialog starts it: the counts
+        // the loader dialog run by its ThreadProc on its own thread, as FileSelectDialog starts it, under a culture
+        // with a decimal comma (as a German desktop has it; the SQL that the loaders write takes a decimal point): the counts
         // it shows on opening, Load pressed loads times (after beforeLoad), the messages and the records done it shows then
         public static List<string> OpenAndLoad(EgDbMgrCommon.cDbMgrLoader loader, ThreadStart threadProc, string file, string ds, int loads, Action beforeLoad = null)
         {
@@ -74,6 +75,7 @@ namespace FenlaLin.Tests
                 {
                     loader.Invoke((MethodInvoker)delegate
                     {
+                        Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
                         shown.Add(Get<TextBox>(loader, "tbRecords").Text);
                         shown.Add(Get<TextBox>(loader, "tbField").Text);
                         beforeLoad?.Invoke();

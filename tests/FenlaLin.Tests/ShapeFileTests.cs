@@ -86,6 +86,14 @@ namespace FenlaLin.Tests
             Assert.Equal("7", shapes[1].GetAttribute(file.Attributes[1]).ToString());
             Assert.Equal("2.250", shapes[1].GetAttribute(file.Attributes[2]).ToString());
             file.Dispose();
+
+            Tool(m_szFolder, "shpcreate", "wells", "point");
+            Tool(m_szFolder, "shpadd", "wells", "-90.5", "28.25");
+            Dbf(m_szFolder, "wells", new[] { "-n", "ID", "5", "0" }, new[] { "1" });
+            IO.ShapeFile points = IO.ShapeFile.Open(Path.Combine(m_szFolder, "wells.shp"), IO.AccessModes.Default, out szError);
+            IO.Vertex point = points.GetAllShapes().Single().Parts.Single().Single();
+            Assert.Equal(new[] { -90.5, 28.25 }, new[] { point.X, point.Y });
+            points.Dispose();
         }
 
         [Fact]

@@ -58,7 +58,7 @@ namespace FenlaLin.Tests
             foreach (string prefix in new[] { "TRI", "TRV", "TRV2" })
                 db.RecreateTable("TOBIN", ds, prefix);
             string file = MakeShapes("twp", new[] { "-s", "MTR", "12", "-s", "SECT", "4", "-n", "STCTY", "5", "0" },
-                                     new[] { "T1S R2W", "12", "22001" }, new[] { "T3N R4E", "7", "22003" });
+                                     new[] { "T1S R2W", "12", "22001" }, new[] { "T3NR4E", "7", "22003" });
 
             EgTownshipLoader loader = new EgTownshipLoader();
             List<string> shown = DialogHelper.OpenAndLoad(loader, loader.ThreadProc, file, ds, 2);
@@ -68,7 +68,7 @@ namespace FenlaLin.Tests
             Assert.Equal(6, tri.Count);
             Assert.Equal(new[] { "1", "-90", "-89", "29", "30", "R2W", "20", "22001" }, tri[0]);
             Assert.Equal(new[] { "2", "-88", "-87.5", "31", "32", "R2W", "20", "22001" }, tri[1]);
-            Assert.Equal(new[] { "3", "-91", "-90.5", "28", "28.5", "R4E", "20", "22003" }, tri[2]);
+            Assert.Equal(new[] { "3", "-91", "-90.5", "28", "28.5", "T3NR4E", "20", "22003" }, tri[2]);
             Assert.Equal("6", tri[5][0]);
 
             List<string[]> trv2 = Db.Rows(db, "select REFNUM, PTNUM, PTYPE, LAT, LON, SECNUM from " + ds + "_TRV2 where REFNUM = 2 order by PTNUM");
@@ -98,6 +98,22 @@ namespace FenlaLin.Tests
             Assert.Equal(new[] { "1", "1", "u", "29", "-90" }, Db.Rows(db, "select REFNUM, PTNUM, PTYPE, LAT, LON from " + ds + "_SAV order by REFNUM, PTNUM")[0]);
         }
 
+        [Fact]
+        public void CreateDS_WithoutAnyDatasetOfItsTypeCreatesNothing()
+        {
+            string ds = Db.NewName("CUL");
+            using (FileSelectDialog dialog = new FileSelectDialog { MainSelection = 0, SubSelection = 4 })
+            {
+                dialog.Show();
+                ComboBox datasets = DialogHelper.Get<ComboBox>(dialog, "comboBoxDS");
+                Assert.Empty(datasets.Items);
+                datasets.Text = ds;
+                DialogHelper.Answering(DialogResult.Yes, () => DialogHelper.Call(dialog, "buttonCreateDS_Click", null, EventArgs.Empty));
+                dialog.Close();
+            }
+            Assert.False(Db.Open().IsTableExisted(ds + "_CUI"));
+        }
+
         // the Load Shape File dialog for Tobin lease shapefiles, with its file chosen and Load pressed
         private static List<string> LoadLeaseShape(string file)
         {
@@ -117,6 +133,13 @@ namespace FenlaLin.Tests
             string known = MakeShapes("lease", new[] { "-s", "LCN", "10", "-n", "LEASE_ID", "6", "0", "-n", "AREA", "10", "2" },
                                       new[] { "L1", "1", "12.5" }, new[] { "L2", "2", "7.25" });
             Assert.Empty(LoadLeaseShape(known));
+
+            string blank = MakeShapes("blank", new[] { "-s", "LCN", "10", "-n", "LEASE_ID", "6", "0" }, new[] { "", "1" }, new[] { "L2", "" });
+            Assert.Empty(LoadLeaseShape(blank));
+
+            ShapeFileTests.Tool(m_szFolder, "shpcreate", "empty", "polygon");
+            ShapeFileTests.Dbf(m_szFolder, "empty", new[] { "-s", "LCN", "10" });
+            Assert.Equal(new[] { "There is not any data record" }, LoadLeaseShape(Path.Combine(m_szFolder, "empty.shp")));
 
             string unknown = MakeShapes("other", new[] { "-s", "LCN", "10", "-s", "OWNER", "20" }, new[] { "L1", "A" }, new[] { "L2", "B" });
             Assert.Equal(new[] { "Unknown field name-string type-OWNER" }, LoadLeaseShape(unknown));

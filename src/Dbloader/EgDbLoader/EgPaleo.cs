@@ -401,6 +401,7 @@ namespace FenlaLin
 
         private void Load_PaleoData()
         {
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US", false); // as buLoad_Click_Paleo: this thread writes the SQL
             int iRec = 1;
             base.SetProgress(iRec); // just left displaying a zero
 
