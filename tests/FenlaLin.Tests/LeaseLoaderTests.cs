@@ -51,9 +51,10 @@ namespace FenlaLin.Tests
             ShapeFileTests.Dbf(m_szFolder, "txlse", new[] { "-s", "LCN", "10", "-n", "AREA", "12", "3", "-n", "PERIMETER", "12", "3", "-n", "LEASE_ID", "6", "0" },
                 new[] { "22001L0001", "640.5", "4.25", "1" }, new[] { "22003L0002", "320", "3", "2" });
             ShapeFileTests.Dbf(m_szFolder, "txlhd", new[] { "-s", "LCN", "10", "-n", "DEED_ACRES", "12", "3", "-n", "CALC_ACRES", "12", "3",
-                                             "-n", "REVISION_D", "8", "0", "-n", "EXPR_DATE", "8", "0", "-n", "ROY_PERCEN", "10", "5", "-n", "TERM__DATE", "3", "0" },
-                new[] { "22001L0001", "650", "648.25", "20100315", "20150315", "0.1875", "5" },
-                new[] { "22003L0002", "330", "329.5", "20110101", "20160101", "0.2", "3" });
+                                             "-n", "REVISION_D", "8", "0", "-n", "EXPR_DATE", "8", "0", "-n", "ROY_PERCEN", "10", "5", "-n", "TERM__DATE", "3", "0",
+                                             "-n", "BONUS_AMT", "12", "2", "-n", "RENT_AMT", "12", "2", "-n", "EFF_DATE", "8", "0", "-n", "CAPTURE_DA", "8", "0" },
+                new[] { "22001L0001", "650", "648.25", "20100315", "20150315", "0.1875", "5", "125000.5", "3200", "20100401", "20100501" },
+                new[] { "22003L0002", "330", "329.5", "20110101", "20160101", "0.2", "3", "98000", "1650", "20110115", "20110201" });
 
             using (EgTobinLease dialog = new EgTobinLease())
             {
@@ -74,9 +75,9 @@ namespace FenlaLin.Tests
             }
 
             Assert.Equal(new[] {
-                    new[] { "1", "22001", "001L0001", "650", "648.25", "20100315", "20150315", "0.1875", "5" },
-                    new[] { "2", "22003", "003L0002", "330", "329.5", "20110101", "20160101", "0.2", "3" } },
-                Db.Rows(db, "select REFNUM, AREACODE, LENUM, ACR, INITA, REVDATE, EDATE, LROYALTY, LYEARS from " + ds + "_LEH order by REFNUM"));
+                    new[] { "1", "22001", "001L0001", "650", "648.25", "20100315", "20150315", "0.1875", "5", "125000.5", "20100401" },
+                    new[] { "2", "22003", "003L0002", "330", "329.5", "20110101", "20160101", "0.2", "3", "98000", "20110115" } },
+                Db.Rows(db, "select REFNUM, AREACODE, LENUM, ACR, INITA, REVDATE, EDATE, LROYALTY, LYEARS, BON, EFDATE from " + ds + "_LEH order by REFNUM"));
         }
     }
 }

@@ -33,8 +33,9 @@ namespace FenlaLin.Tests
         {
             string ds = Db.NewName("OWN");
             ShapeFileTests.Polygons(m_szFolder, "txown");
+            ShapeFileTests.Tool(m_szFolder, "shpadd", "txown", "-95", "27", "-95", "27.5", "-94.5", "27.5", "-95", "27");
             ShapeFileTests.Dbf(m_szFolder, "txown", new[] { "-s", "LCN", "12", "-n", "AREA", "12", "3", "-n", "PERIMETER", "12", "3", "-s", "GRANTEE", "30" },
-                new[] { "22001L0001", "640.5", "4.25", "Acme Oil" }, new[] { "22003L0002", "320", "3", "Delta Gas" });
+                new[] { "22001L0001", "640.5", "4.25", "Acme Oil" }, new[] { "22003L0002", "320", "3", "Delta Gas" }, new[] { "220", "100", "2", "Gamma Co" });
             ShapeFileTests.Dbf(m_szFolder, "txphd", new[] { "-s", "LCN", "12", "-n", "DEED_ACRES", "12", "3", "-n", "CALC_ACRES", "12", "3", "-n", "REVISION_D", "8", "0" },
                 new[] { "22001L0001", "650", "648.25", "20100315" }, new[] { "22003L0002", "330", "329.5", "20110101" });
             DBMgrOracle db = Db.Open();
@@ -63,11 +64,15 @@ namespace FenlaLin.Tests
 
             Assert.Equal(new[] {
                     new[] { "1", "22001", "001L0001", "648.25", "650", "20100315" },
-                    new[] { "2", "22003", "003L0002", "329.5", "330", "20110101" } },
+                    new[] { "2", "22003", "003L0002", "329.5", "330", "20110101" },
+                    new[] { "3", "220", "0", "2", "100", "" } },
                 Db.Rows(db, "select REFNUM, AREACODE, LENUM, ACR, INITA, REVDATE from " + ds + "_LEH order by REFNUM"));
-            Assert.Equal(new[] { new[] { "1", "4" }, new[] { "2", "4" } },
+            Assert.Equal(new[] { new[] { "1", "4" }, new[] { "2", "4" }, new[] { "3", "4" } },
                 Db.Rows(db, "select REFNUM, count(*) from " + ds + "_LEL group by REFNUM order by REFNUM"));
-            Assert.Equal(new[] { new[] { "1", "Acme Oil" }, new[] { "2", "Delta Gas" } },
+            // the reload kept each plat point (the last part of the first polygon)
+            Assert.Equal(new[] { new[] { "1", "31", "-88" }, new[] { "2", "32", "-88" }, new[] { "3", "31", "-87.5" }, new[] { "4", "31", "-88" } },
+                Db.Rows(db, "select PTNUM, LAT, LON from " + ds + "_LEL where REFNUM = 1 order by PTNUM"));
+            Assert.Equal(new[] { new[] { "1", "Acme Oil" }, new[] { "2", "Delta Gas" }, new[] { "3", "Gamma Co" } },
                 Db.Rows(db, "select CODE, OPERATOR from " + ds + "_OPERATORS order by CODE"));
         }
 

@@ -192,11 +192,11 @@ namespace FenlaLin
             if (m_bHeader)
                 flg |= LoadTobinLeaseHeader("lhd");
             if (m_bLessor)
-                flg |= LoadTobinLeaseLessor("lss");
+                flg |= LoadTobinLeaseLessor("lsr");
             if (m_bLessee_Tract)
                 flg |= LoadTobinLessee_Tract("ltr");
             if (m_bLessee)
-                flg |= LoadTobinLessee("lsr");
+                flg |= LoadTobinLessee("lss");
         }
 
         private bool LoadTobinLeaseHeader(string Ltype)
@@ -220,6 +220,7 @@ namespace FenlaLin
                 if (nNumRecords < 1)
                 {
                     System.Windows.Forms.MessageBox.Show("No Header Records found");
+                    IO.CloseDBF(hDBF);
                     return false;
                 }
                 m_fileInfo.nRecords = nNumRecords;
@@ -231,6 +232,7 @@ namespace FenlaLin
                 ptr = Marshal.StringToHGlobalAnsi(new string('\0', 20));
                 if (ptr == IntPtr.Zero)
                     throw new OutOfMemoryException();
+                Marshal.FreeHGlobal(ptr); // ptr takes shapelib's own buffers below
                 int nWidth = 0;
                 int nDecimals = 0;
                 SetProgress(0);
@@ -308,6 +310,7 @@ namespace FenlaLin
                 ptr = Marshal.StringToHGlobalAnsi(new string('\0', 20));
                 if (ptr == IntPtr.Zero)
                     throw new OutOfMemoryException();
+                Marshal.FreeHGlobal(ptr); // ptr takes shapelib's own buffers below
                 int nWidth = 0;
                 int nDecimals = 0;
                 for (i = 0; i < nNumRecords && !m_bCancel; i++)
@@ -329,17 +332,17 @@ namespace FenlaLin
                                     if (strValue == null)
                                         strValue = "";
                                 }
-                                Add_LEH_Information(attribute.Type, strFieldName, strValue);
+                                Add_LSR_Information(attribute.Type, strFieldName, strValue);
                                 if (strFieldName == "LCN")
                                     m_bExistedLENUM = m_dbOracle.IsStringItemExisted("REFNUM", strValue, m_Dataset, "_LEO");
                                 break;
                             case IO.AttributeTypes.FLOAT:
                                 dblValue = IO.DBFReadDoubleAttribute(hDBF, i, j);
-                                Add_LEH_Information(attribute.Type, strFieldName, dblValue);
+                                Add_LSR_Information(attribute.Type, strFieldName, dblValue);
                                 break;
                             case IO.AttributeTypes.INTEGER:
                                 nValue = IO.DBFReadIntegerAttribute(hDBF, i, j);
-                                Add_LEH_Information(attribute.Type, strFieldName, nValue);
+                                Add_LSR_Information(attribute.Type, strFieldName, nValue);
                                 break;
                             case IO.AttributeTypes.INVALID:
                                 System.Windows.Forms.MessageBox.Show("Unknown Value in Lease", "Data Source");
@@ -348,6 +351,7 @@ namespace FenlaLin
                                 break;
                         }
                     }
+                    Load_LSR_Information();
                 }
                 IO.CloseDBF(hDBF);
                 fileExisted = true;
@@ -421,7 +425,7 @@ namespace FenlaLin
             string full_name = m_CurrDataFolder + "\\" + shpFileName;
             m_fileInfo.nRecords = m_fileInfo.nFields = 0;
             m_bCancel = false;
-            this.buLoad.UseWaitCursor = true;
+            this.Invoke((MethodInvoker)delegate { this.buLoad.UseWaitCursor = true; }); // on the dialog's thread
             bool flg = true;
 
             m_cEgLog.LogMsg("LoadTobinLeaseShape-" + full_name, 0);
@@ -434,7 +438,7 @@ namespace FenlaLin
 
                 m_cEgLog.LogMsg("LoadTobinLeaseShape-Error-" + strMsg, 0);
                 System.Windows.Forms.MessageBox.Show(strMsg);
-                this.buLoad.UseWaitCursor = false;
+                this.Invoke((MethodInvoker)delegate { this.buLoad.UseWaitCursor = false; });
                 return false;
             }
 
@@ -449,6 +453,7 @@ namespace FenlaLin
             ptr = Marshal.StringToHGlobalAnsi(new string('\0', 20));
             if (ptr == IntPtr.Zero)
                 throw new OutOfMemoryException();
+            Marshal.FreeHGlobal(ptr); // ptr takes shapelib's own buffers below
 
             SetProgress(0);
 
@@ -457,11 +462,15 @@ namespace FenlaLin
             if (numFields < 1)
             {
                 System.Windows.Forms.MessageBox.Show("There is not any field information");
+                shpFile.Dispose();
+                this.Invoke((MethodInvoker)delegate { this.buLoad.UseWaitCursor = false; });
                 return false;
             }
             if (numRecords < 1)
             {
                 System.Windows.Forms.MessageBox.Show("There is not any data record");
+                shpFile.Dispose();
+                this.Invoke((MethodInvoker)delegate { this.buLoad.UseWaitCursor = false; });
                 return false;
             }
             for (int iObj = 0; iObj < shpObjs.Count && !m_bCancel; iObj++)
@@ -522,7 +531,7 @@ namespace FenlaLin
             }
             shpFile.Dispose();
             #endregion
-            this.buLoad.UseWaitCursor = false;
+            this.Invoke((MethodInvoker)delegate { this.buLoad.UseWaitCursor = false; });
             return flg;
         }
         #endregion
@@ -906,11 +915,11 @@ namespace FenlaLin
                     sqlText += " REVDATE = ";
                     sqlText += AddField(m_InfoLEH.REVISION_D, 5) + ",";
                     sqlText += " EFDATE = ";
-                    sqlText += AddField(m_InfoLEH.CAPTURE_DA, 5) + ",";
+                    sqlText += AddField(m_InfoLEH.EFF_DATE, 5) + ",";
                     sqlText += " EDATE = ";
                     sqlText += AddField(m_InfoLEH.EXPR_DATE, 5) + ",";
                     sqlText += " BON = ";
-                    sqlText += AddField(m_InfoLEH.RENT_AMT, 3) + ",";
+                    sqlText += AddField(m_InfoLEH.BONUS_AMT, 3) + ",";
                     sqlText += " LROYALTY = ";
                     sqlText += AddField(m_InfoLEH.ROY_PERCEN, 3) + ",";
                     sqlText += " LNUMBLK = ";
@@ -934,9 +943,9 @@ namespace FenlaLin
                     sqlText += AddField(m_InfoLEH.DEED_ACRES, 3) + ",";
                     sqlText += AddField(m_InfoLEH.CALC_ACRES, 3) + ",";
                     sqlText += AddField(m_InfoLEH.REVISION_D, 5) + ",";
-                    sqlText += AddField(m_InfoLEH.CAPTURE_DA, 5) + ",";
+                    sqlText += AddField(m_InfoLEH.EFF_DATE, 5) + ",";
                     sqlText += AddField(m_InfoLEH.EXPR_DATE, 5) + ",";
-                    sqlText += AddField(m_InfoLEH.RENT_AMT, 3) + ",";
+                    sqlText += AddField(m_InfoLEH.BONUS_AMT, 3) + ",";
                     sqlText += AddField(m_InfoLEH.ROY_PERCEN, 3) + ",";
                     sqlText += AddField(m_InfoLEH.NUM_TRACTS, 1) + ",";
                     sqlText += AddField(m_InfoLEH.TERM_DATE, 1);

@@ -458,7 +458,8 @@ namespace FenlaLin
         private void LoadTobinOwnershipData()
         {
             DateTime dTime                  = DateTime.Now;
-            m_sDateCreate                   = dTime.Year.ToString() + dTime.Month.ToString().PadLeft(2, '0') + dTime.Day.ToString();
+            m_sDateCreate                   = dTime.Year.ToString() + dTime.Month.ToString().PadLeft(2, '0') + dTime.Day.ToString().PadLeft(2, '0');
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("en-US", false); // SQL numbers with a decimal point
 
             m_cEgLog.LogMsg(" Begin Loading at " + dTime.ToLongTimeString(), 0);
             bool bResult                    = false;
@@ -487,7 +488,7 @@ namespace FenlaLin
             m_fileInfo.nFields              = 0;
 
             m_bCancel                       = false;
-            buLoad.UseWaitCursor            = true;
+            Invoke((MethodInvoker)delegate { buLoad.UseWaitCursor = true; });  // on the dialog's thread
             bool bResult                    = true;
 
             m_cEgLog.LogMsg("LoadTobinLeaseShape-" + LeaseShpFile, 0);
@@ -520,17 +521,22 @@ namespace FenlaLin
                 pBuffer                     = Marshal.StringToHGlobalAnsi(new String('\0', 20));
                 if (pBuffer == System.IntPtr.Zero)
                     throw new System.OutOfMemoryException();
+                Marshal.FreeHGlobal(pBuffer);   // pBuffer takes shapelib's own buffers below
 
 
                 if (nFields < 1)
                 {
                     MessageBox.Show("There is not any field information");
+                    shaFile.Dispose();
+                    Invoke((MethodInvoker)delegate { buLoad.UseWaitCursor = false; });
                     return false;
                 }
 
                 if (nRecords < 1)
                 {
                     MessageBox.Show("There is not any data record");
+                    shaFile.Dispose();
+                    Invoke((MethodInvoker)delegate { buLoad.UseWaitCursor = false; });
                     return false;
                 }
                 for (int k = 0; k < lstShape.Count && m_bCancel == false; k++)
@@ -588,7 +594,7 @@ namespace FenlaLin
                 }
                 shaFile.Dispose();
             }
-            buLoad.UseWaitCursor            = false;
+            Invoke((MethodInvoker)delegate { buLoad.UseWaitCursor = false; });
             return bResult;
         }
  
@@ -615,6 +621,7 @@ namespace FenlaLin
                 if (nRecords                < 1)
                 {
                     MessageBox.Show("No Header Records found");
+                    EgShapeLib.IO.CloseDBF(DBFIn);
                     return false;
                 }
                 else
@@ -629,6 +636,7 @@ namespace FenlaLin
                     pBuffer                 = Marshal.StringToHGlobalAnsi(new String('\0', 20));
                     if (pBuffer == System.IntPtr.Zero)
                         throw new System.OutOfMemoryException();
+                    Marshal.FreeHGlobal(pBuffer);   // pBuffer takes shapelib's own buffers below
 
                     int nWidth              = 0;
                     int nDecimals           = 0;
@@ -750,8 +758,8 @@ namespace FenlaLin
                 case "LCN":
                 case "PCN":
                     {
-                        m_InfoLEH.LCN               = buf.Substring(2, buf.Length - 2);
-                        m_InfoLEH.AREACODE          = buf.Substring(0, 5);
+                        m_InfoLEH.LCN               = buf.Substring(Math.Min(2, buf.Length));  // a short number: what it has
+                        m_InfoLEH.AREACODE          = buf.Substring(0, Math.Min(5, buf.Length));
 
                         ConfigRefnum(m_InfoLEH.LCN, 11);
                     break;
@@ -1176,7 +1184,7 @@ namespace FenlaLin
                             break;
                         default:
                             {
-                                valStr             += AddField(iCol.ColValue, 4);
+                                valStr             += AddField(iCol.ColName == "REFNUM" ? m_CurrRefnumLEH.ToString() : iCol.ColValue, 4);
                                 break;
                             }
                     }
@@ -1187,19 +1195,21 @@ namespace FenlaLin
                         case "LENUM":           Newcoefficients     = 
                                                 m_InfoLEH.LCN       = iCol.ColValue; m_InfoLEH.LCN += (iNew).ToString();                        break;
                         case "OPN":             m_InfoLEH.OPN       = iCol.ColValue;                                                            break;
-                        case "ACR":             insertValues        = iCol.ColValue; double.TryParse(insertValues, out m_InfoLEH.DEED_ACRES);   break;
-                        case "INITA":           insertValues        = iCol.ColValue; double.TryParse(insertValues, out m_InfoLEH.CALC_ACRES);   break;
+                        case "ACR":             insertValues        = iCol.ColValue; double.TryParse(insertValues, out m_InfoLEH.CALC_ACRES);   break;
+                        case "INITA":           insertValues        = iCol.ColValue; double.TryParse(insertValues, out m_InfoLEH.DEED_ACRES);   break;
                         case "OPC":             insertValues        = iCol.ColValue; int.TryParse(insertValues, out m_InfoLEH.OPC);             break;
                         case "REVDATE":         insertValues        = iCol.ColValue; int.TryParse(insertValues, out m_InfoLEH.REVISION_D);      break;
                         case "EFDATE":          insertValues        = iCol.ColValue; int.TryParse(insertValues, out m_InfoLEH.CAPTURE_DA);      break;
                         case "EDATE":           insertValues        = iCol.ColValue; int.TryParse(insertValues, out m_InfoLEH.EXPR_DATE);       break;
-                        case "BON":             insertValues        = iCol.ColValue; double.TryParse(insertValues, out m_InfoLEH.RENT_AMT);     break;
+                        case "BON":             insertValues        = iCol.ColValue; double.TryParse(insertValues, out m_InfoLEH.BONUS_AMT);    break;
                         case "LROYALTY":        insertValues        = iCol.ColValue; double.TryParse(insertValues, out m_InfoLEH.ROY_PERCEN);   break;
                         case "LNUMBLK":         insertValues        = iCol.ColValue; int.TryParse(insertValues, out m_InfoLEH.NUM_TRACTS);      break;
                         case "LYEARS":          insertValues        = iCol.ColValue; int.TryParse(insertValues, out m_InfoLEH.TERM_DATE);       break;
                      }
                 }
                 valStr                     += ")";
+                if (iFields > 0)
+                    m_dbOracle.InsertRecordToTable(buf.TrimEnd(',') + ")" + valStr);   // the copy, under its new REFNUM and LENUM
                 Load_LEH_Information(); // load table LEH
             }
         }
@@ -1245,7 +1255,7 @@ namespace FenlaLin
                     {
                         insertValues        = " update " + tableName + " set PTNUM=" + m_InfoLEL.PTNUM.ToString();
                         insertValues       += " ,LAT=" + m_InfoLEL.LAT + " , LON="     + m_InfoLEL. LON;
-                        insertValues       += " where REFNUM = " + m_InfoLEL.REFNUM.ToString();
+                        insertValues       += " where REFNUM = " + m_InfoLEL.REFNUM.ToString() + " and PTNUM = " + m_InfoLEL.PTNUM.ToString();
                         m_dbOracle.DoExecuteNonQuery(insertValues);
                     }
 
