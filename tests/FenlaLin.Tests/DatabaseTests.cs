@@ -81,14 +81,14 @@ namespace FenlaLin.Tests
             DBMgrOracle db = Db.Open();
             string table = Db.NewName("REC");
             db.DoExecuteNonQuery("create table " + table + " (REFNUM NUMBER(10), CDATE DATE, NAME VARCHAR2(20), AMT NUMBER(10,3))");
-            db.InsertRecordToTable("insert into " + table + " values (12, to_date('20240131','yyyymmdd'), 'O''Brien', 2.500)");
+            db.InsertRecordToTable("insert into " + table + " values (12, to_date('20240131','yyyymmdd'), 'O''Brien annulus', 2.500)");
             db.InsertRecordToTable("insert into " + table + " values (13, NULL, NULL, NVL(NULL, 1))");
 
             List<CommonType.ORACLE_COLUMN_INFO> cols;
             db.GetRecords("select * from " + table + " order by REFNUM", out cols);
             Assert.Equal(new[] { "REFNUM", "CDATE", "NAME", "AMT", "REFNUM", "CDATE", "NAME", "AMT" }, cols.Select(c => c.ColName));
             Assert.Equal(new[] { "NUMBER", "DATE", "VARCHAR2", "NUMBER" }, cols.Take(4).Select(c => c.ColType));
-            Assert.Equal(new[] { "12", "20240131", "O'Brien", "2.5", "13", "", "\0", "1" }, cols.Select(c => c.ColValue));
+            Assert.Equal(new[] { "12", "20240131", "O'Brien annulus", "2.5", "13", "", "\0", "1" }, cols.Select(c => c.ColValue));
         }
 
         [Fact]
@@ -119,6 +119,14 @@ namespace FenlaLin.Tests
             Assert.True(db.CreateLeaseDataset(ds));
             foreach (string table in new[] { "_LEH", "_LEL", "_LEL2", "_LEO" })
                 Assert.True(db.IsTableExisted(ds + table));
+            Assert.True(db.HasRow("select indexname from pg_indexes where indexname = '" + ds.ToLower() + "_lel_idx3'"));
+            // a plat's points written and then updated point by point
+            db.InsertRecordToTable("insert into " + ds + "_LEH (REFNUM, AREACODE, LBNUM) values (1, '22001', 1)");
+            db.InsertLELUsingArrayValue(ds + "_LEL", new List<CommonType.LEASE_LEL_STRUCT> {
+                new CommonType.LEASE_LEL_STRUCT { REFNUM = 1, PTNUM = 1, LAT = 29, LON = -90 }, new CommonType.LEASE_LEL_STRUCT { REFNUM = 1, PTNUM = 2, LAT = 30, LON = -90 } });
+            db.UpdateLELUsingArrayValue(ds + "_LEL", new List<CommonType.LEASE_LEL_STRUCT> {
+                new CommonType.LEASE_LEL_STRUCT { REFNUM = 1, PTNUM = 1, LAT = 29.5, LON = -91 }, new CommonType.LEASE_LEL_STRUCT { REFNUM = 1, PTNUM = 2, LAT = 30.5, LON = -91 } });
+            Assert.Equal(new[] { new[] { "1", "29.5", "-91" }, new[] { "2", "30.5", "-91" } }, Db.Rows(db, "select PTNUM, LAT, LON from " + ds + "_LEL order by PTNUM"));
             Assert.True(db.DropLeaseDataset(ds));
             Assert.Empty(db.GetLeaseTableByDataset(ds));
 
@@ -127,6 +135,12 @@ namespace FenlaLin.Tests
             db.Drop_PaleoTOPS_Dataset(ds);
             foreach (string table in new[] { "_WTOP_CNTL", "_WTOP_DATA", "_WTOP_CALCVAL", "_WTOP_PAY" })
                 Assert.False(db.IsTableExisted(ds + table));
+
+            // a table that can't be made: the dataset is reported as not made
+            db.DoExecuteNonQuery("create table " + ds + "_WTOP_PAY (REFNUM NUMBER)");
+            bool made = true;
+            Assert.Single(DialogHelper.Answering(DialogResult.OK, () => made = db.Create_PaleoTOPS_Dataset(ds)));
+            Assert.False(made);
         }
 
         [Fact]

@@ -105,6 +105,7 @@ namespace FenlaLin
             if (command != null)
             {
                 command.Dispose();
+                command = null;
             }
             if (command == null)
             { command = m_oraConnection.CreateCommand(); }
@@ -247,7 +248,7 @@ namespace FenlaLin
         public int Get2DLinenumVersion(string strTable, string strLineNum)
         {
             int iVersion = 0;
-            string strSQL = "select VERSION from "+strTable+" where LINE_NUMBER like '"+EscapeLiteral(strLineNum)+"%'";
+            string strSQL = "select max(VERSION) from "+strTable+" where LINE_NUMBER like '"+EscapeLiteral(strLineNum)+"%'";
             
             if(reader!=null)
             {reader.Dispose();}
@@ -295,7 +296,8 @@ namespace FenlaLin
                     OracleCommand new_cmd = m_oraConnection.CreateCommand();
                     string strSQL = "insert into " + tbl2DDS + ".shotpoint_dir_2d (owner, db_name, db_access, minlat, maxlat, minlong, maxlong) values " +
                                                    "('" + EscapeLiteral(this.StrUser) + "','" + EscapeLiteral(strDbName) + "','" + EscapeLiteral(strDbAccess) + "'," +
-                                                    minlat + "," + maxlat + "," + minlong + "," + maxlong + ")";
+                                                    minlat.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + maxlat.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," +
+                                                    minlong.ToString(System.Globalization.CultureInfo.InvariantCulture) + "," + maxlong.ToString(System.Globalization.CultureInfo.InvariantCulture) + ")";
                     new_cmd.CommandText = strSQL;
                     try
                     {
@@ -348,7 +350,7 @@ namespace FenlaLin
         /// <returns></returns>
         public bool CreateNew2dDS(string strExistDS, string strDS)
         {
-            bool ok = false;
+            bool ok = true;
             string strSQL = "";
 
             if (strExistDS != null)
@@ -684,7 +686,7 @@ namespace FenlaLin
                         {
                             info.ColValue = reader.GetOracleString(iIndex).ToString();
 
-                            if (info.ColValue.ToUpper().Contains("NUL"))
+                            if (reader.GetOracleString(iIndex).IsNull)
                             {
                                 info.ColValue = "\0";
                             }
@@ -873,7 +875,7 @@ namespace FenlaLin
             {
                 for (int iIndex = 0; iIndex < icount; iIndex++)
                 {
-                    string szScCode = (string)reader[iIndex];
+                    string szScCode = reader[iIndex].ToString();
                     string szAreacode = (string)reader["AREACODE"];
                     string sccode = (string)reader["SCCODE"];
                     string szBlockExt = (string)reader["BLOCKEXT"];
@@ -1454,6 +1456,7 @@ namespace FenlaLin
                 szSQL =
                     "create index " + NEW_DATASET + "_LEL_IDX3" + " on " + NEW_DATASET + "_LEL (lon) " +
                         " tablespace " + m_TableSpaceIndexName + " STORAGE (INITIAL 1M NEXT 100k PCTINCREASE 0)";
+                DoExecuteNonQuery(szSQL);
 
                 szSQL =
                     "create index " + NEW_DATASET + "_LEL2_IDX" + " on " + NEW_DATASET + "_LEL2 (refnum,ptnum) " +
@@ -1665,9 +1668,9 @@ namespace FenlaLin
         {
            
             bool ok = Create_PaleoTOPS_CNTL(NEW_DATASET);
-            ok = ok | Create_PaleoTOPS_DATA(NEW_DATASET);
-            ok = ok | Create_PaleoTOPS_CALCVAL(NEW_DATASET);
-            ok = ok | Create_PaleoTOPS_PAY(NEW_DATASET);
+            ok = ok & Create_PaleoTOPS_DATA(NEW_DATASET);
+            ok = ok & Create_PaleoTOPS_CALCVAL(NEW_DATASET);
+            ok = ok & Create_PaleoTOPS_PAY(NEW_DATASET);
             return ok;
         }
         public bool Drop_PaleoTOPS_Dataset(string DATASET)
@@ -1963,8 +1966,11 @@ namespace FenlaLin
                 MessageBox.Show(ex.ToString());
                 throw ex;
             }
-            conn.Close();
-            conn.Dispose();
+            finally
+            {
+                conn.Close();
+                conn.Dispose();
+            }
         }
         /// <summary>
         /// Update LEL using array 
@@ -1985,7 +1991,7 @@ namespace FenlaLin
                 }
                 if (conn.State == ConnectionState.Open)
                 {
-                    string szSQL = " update " + strTable + " set PTNUM=:ptnum, LAT=:lat, LON=:lon where REFNUM= :refnum";
+                    string szSQL = " update " + strTable + " set PTNUM=:ptnum, LAT=:lat, LON=:lon where REFNUM= :refnum and PTNUM= :ptnum";
                     OracleCommand cmdInsert = new OracleCommand();
 
                     cmdInsert.CommandText = szSQL;
@@ -2058,8 +2064,11 @@ namespace FenlaLin
                 MessageBox.Show(ex.ToString());
                 throw ex;
             }
-            conn.Close();
-            conn.Dispose();
+            finally
+            {
+                conn.Close();
+                conn.Dispose();
+            }
         }
     }
 
