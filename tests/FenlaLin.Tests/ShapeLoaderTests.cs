@@ -30,21 +30,30 @@ namespace FenlaLin.Tests
             return Path.Combine(m_szFolder, name + ".shp");
         }
 
+        // the Load Shape File dialog of a Tobin shape sub-choice with a new dataset name typed and Create DS answered Yes:
+        // the datasets it listed on opening, and the questions it asked
+        private static List<string> CreateDS(int nSub, string ds, List<string> listed)
+        {
+            using (FileSelectDialog dialog = new FileSelectDialog { MainSelection = 0, SubSelection = nSub })
+            {
+                dialog.Show();
+                ComboBox datasets = DialogHelper.Get<ComboBox>(dialog, "comboBoxDS");
+                listed.AddRange(datasets.Items.Cast<string>());
+                datasets.Text = ds;
+                DialogHelper.Call(dialog, "comboBoxDS_KeyUp", datasets, new KeyEventArgs(Keys.A));
+                List<string> asked = DialogHelper.Answering(DialogResult.Yes, () => DialogHelper.Call(dialog, "buttonCreateDS_Click", null, EventArgs.Empty));
+                dialog.Close();
+                return asked;
+            }
+        }
+
         [Fact]
         public void CreateDS_ClonesTheTownshipTables()
         {
             string ds = Db.NewName("TWP");
-            using (FileSelectDialog dialog = new FileSelectDialog { MainSelection = 0, SubSelection = 3 })
-            {
-                dialog.Show();
-                ComboBox datasets = DialogHelper.Get<ComboBox>(dialog, "comboBoxDS");
-                Assert.Contains("TOBIN", datasets.Items.Cast<string>());
-                datasets.Text = ds;
-                DialogHelper.Call(dialog, "comboBoxDS_KeyUp", datasets, new KeyEventArgs(Keys.A));
-                List<string> asked = DialogHelper.Answering(DialogResult.Yes, () => DialogHelper.Call(dialog, "buttonCreateDS_Click", null, EventArgs.Empty));
-                Assert.Equal(new[] { "Are you sure that you want to Create DS dataset " + ds }, asked);
-                dialog.Close();
-            }
+            List<string> listed = new List<string>();
+            Assert.Equal(new[] { "Are you sure that you want to Create DS dataset " + ds }, CreateDS(3, ds, listed));
+            Assert.Contains("TOBIN", listed);
             DBMgrOracle db = Db.Open();
             foreach (string table in new[] { "_TRI", "_TRV", "_TRV2" })
                 Assert.True(db.IsTableExisted(ds + table));
@@ -102,15 +111,9 @@ namespace FenlaLin.Tests
         public void CreateDS_WithoutAnyDatasetOfItsTypeCreatesNothing()
         {
             string ds = Db.NewName("CUL");
-            using (FileSelectDialog dialog = new FileSelectDialog { MainSelection = 0, SubSelection = 4 })
-            {
-                dialog.Show();
-                ComboBox datasets = DialogHelper.Get<ComboBox>(dialog, "comboBoxDS");
-                Assert.Empty(datasets.Items);
-                datasets.Text = ds;
-                DialogHelper.Answering(DialogResult.Yes, () => DialogHelper.Call(dialog, "buttonCreateDS_Click", null, EventArgs.Empty));
-                dialog.Close();
-            }
+            List<string> listed = new List<string>();
+            CreateDS(4, ds, listed);
+            Assert.Empty(listed);
             Assert.False(Db.Open().IsTableExisted(ds + "_CUI"));
         }
 
