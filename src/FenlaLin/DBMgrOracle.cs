@@ -1741,7 +1741,7 @@ namespace FenlaLin
 
         public List<CommonType.EGI_OPERATORS_STRUCT> GetEGI_OpCode(string szName)
         {
-            List<CommonType.EGI_OPERATORS_STRUCT> ineed = new List<CommonType.EGI_OPERATORS_STRUCT>();
+            List<CommonType.EGI_OPERATORS_STRUCT> operators = new List<CommonType.EGI_OPERATORS_STRUCT>();
             CommonType.EGI_OPERATORS_STRUCT info;
             string szSQL = "select CODE, DB_NAME from EGI_OPERATORS order by DB_NAME";
             DoQuery(szSQL, out reader);
@@ -1765,13 +1765,13 @@ namespace FenlaLin
                     }
                     if (info.NAME.Contains(szName))
                     {
-                        ineed.Add(info);
+                        operators.Add(info);
                     }
                 }
             }
             if (reader != null)
             { reader.Dispose(); }
-            return ineed;
+            return operators;
         }
         /// <summary>
         /// Retrieve count of column in given table

@@ -696,7 +696,7 @@ namespace FenlaLin
 					{
 						int iWeh;
 						string strWeh;
-						int tmp = tempHold.Length;
+						int nLen = tempHold.Length;
 						if (tempHold.Length > 10)
 						{
 							string quote;
@@ -705,7 +705,7 @@ namespace FenlaLin
 								quote = tempHold.Replace("'", " ");
 								tempHold = quote;
 							}
-							strWeh = ParseSubString(tempHold, tmp, 6, 2, "");
+							strWeh = ParseSubString(tempHold, nLen, 6, 2, "");
 							int.TryParse(strWeh, out iWeh);
 							if (iWeh == 1)	//Well Header
 							{
@@ -761,7 +761,7 @@ namespace FenlaLin
 								m_eEgSCOUT.Parse_WEH_SPBHLOC(tempHold, ref tmpGSpbhloc);
 								m_weh_spbhloc.Add(tmpGSpbhloc);
 								LAT_LON_STRUCT tmpLatLon = new LAT_LON_STRUCT();
-								if (m_eEgSCOUT.ParseLatLon(tempHold, tmp, 39, 13, 52, 13, ref tmpLatLon, ""))
+								if (m_eEgSCOUT.ParseLatLon(tempHold, nLen, 39, 13, 52, 13, ref tmpLatLon, ""))
 									m_lis_LatLon_spbhloc.Add(tmpLatLon);
 							}
 							if (iWeh == 4)

@@ -1156,7 +1156,7 @@ namespace FenlaLin
                 m_CurrRefnumLEH             = m_MaxRefnumLEH;
 
                 string insertValues         = "";
-                string Newcoefficients      = "";
+                string newLENUM             = "";
                 string buf                  = " insert into " + m_LeaseDataset + "_LEH (";
                 string valStr               = " values(";
                 bool bFirst                 = true;
@@ -1174,10 +1174,10 @@ namespace FenlaLin
                         case "VARCHAR2":
                             if (iCol.ColName == "LENUM")
                             {
-                                Newcoefficients     = iCol.ColValue;
-                                Newcoefficients    += iNew.ToString();
+                                newLENUM            = iCol.ColValue;
+                                newLENUM           += iNew.ToString();
 
-                                valStr              += AddField(Newcoefficients, 4);
+                                valStr              += AddField(newLENUM, 4);
                             }
                             else
                                 valStr              += AddField(iCol.ColValue, 4);
@@ -1192,7 +1192,7 @@ namespace FenlaLin
                     switch (iCol.ColName)
                     {
                         case "AREACODE":        m_InfoLEH.AREACODE  = iCol.ColValue;                                                            break;
-                        case "LENUM":           Newcoefficients     = 
+                        case "LENUM":           newLENUM            = 
                                                 m_InfoLEH.LCN       = iCol.ColValue; m_InfoLEH.LCN += (iNew).ToString();                        break;
                         case "OPN":             m_InfoLEH.OPN       = iCol.ColValue;                                                            break;
                         case "ACR":             insertValues        = iCol.ColValue; double.TryParse(insertValues, out m_InfoLEH.CALC_ACRES);   break;
@@ -1214,7 +1214,7 @@ namespace FenlaLin
             }
         }
 
-        private void Load_LEL(int iCode, IO.Shape S)
+        private void Load_LEL(int iCode, IO.Shape shape)
         {
             bool bExist         = false;
             string tableName    = m_LeaseDataset + "_LEL";
@@ -1234,7 +1234,7 @@ namespace FenlaLin
 
             try
             {
-                List<IO.Shape.Part> parts   = S.Parts;
+                List<IO.Shape.Part> parts   = shape.Parts;
                 int iNumParts               = parts.Count;
 
                 int iChosenPartNum          = 0;
@@ -1246,10 +1246,10 @@ namespace FenlaLin
 
                 for (int i = 0; i < iNumVertex; ++i)
                 {
-                    IO.Vertex V             = oPart[i];
+                    IO.Vertex vertex        = oPart[i];
                     m_InfoLEL.PTNUM         = i + 1;
-                    m_InfoLEL.LON           = V.X;
-                    m_InfoLEL.LAT           = V.Y;
+                    m_InfoLEL.LON           = vertex.X;
+                    m_InfoLEL.LAT           = vertex.Y;
 
                     if (bExist == true)
                     {

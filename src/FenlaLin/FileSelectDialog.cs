@@ -200,8 +200,8 @@ namespace FenlaLin
         private void DoLA_DEPT_NAT_RES()
         {
             bool bGood = true;
-            CommonType.E_EG_DBMGR_LA_DeptNatRes easy_button = (CommonType.E_EG_DBMGR_LA_DeptNatRes)m_SubSelect;
-            switch (easy_button)
+            CommonType.E_EG_DBMGR_LA_DeptNatRes eDeptNatRes = (CommonType.E_EG_DBMGR_LA_DeptNatRes)m_SubSelect;
+            switch (eDeptNatRes)
             {
                 case CommonType.E_EG_DBMGR_LA_DeptNatRes.LA_DNR_TOBIN_TOWNSHIPS: // Tobin Townships 
                     m_eLoadType = CommonType.LoadType.LOAD_DNR_TOBIN_TOWNSHIPS;
@@ -287,10 +287,10 @@ namespace FenlaLin
             string szErrMsg;
             string szData;
             AccessModes eMode = AccessModes.END;
-            ShapeFile cLeaseTractFile = ShapeFile.Open(m_strFileName, eMode, out szErrMsg);
+            ShapeFile cSurveyFile = ShapeFile.Open(m_strFileName, eMode, out szErrMsg);
             int nRed = 0;
 
-            if (null == cLeaseTractFile)
+            if (null == cSurveyFile)
             {
                 this.m_cEgLog.LogMsg("LoadTobinLeaseShape-Error-" + szErrMsg, 0);
                 MessageBox.Show(szErrMsg);
@@ -306,8 +306,8 @@ namespace FenlaLin
                 }
                 CommonType.SAI_STRUCT sai_s;
                 CommonType.SAV_STRUCT sav_s;
-                List<Shape> list = new List<Shape>(cLeaseTractFile.GetAllShapes());
-                int nFieldCnt = cLeaseTractFile.Attributes.Length;
+                List<Shape> list = new List<Shape>(cSurveyFile.GetAllShapes());
+                int nFieldCnt = cSurveyFile.Attributes.Length;
                 int nCnt = list.Count;
 
                 m_cEgLog.LogMsg("#Fields, " + nFieldCnt.ToString(),0);
@@ -315,13 +315,13 @@ namespace FenlaLin
                 if (nFieldCnt < 1)
                 {
                     MessageBox.Show("There is not any field information");
-                    cLeaseTractFile.Dispose();
+                    cSurveyFile.Dispose();
                     return false;
                 }
                 if (nCnt < 1)
                 {
                     MessageBox.Show("There is not any data record");
-                    cLeaseTractFile.Dispose();
+                    cSurveyFile.Dispose();
                     return false;
                 }
 
@@ -372,7 +372,7 @@ namespace FenlaLin
                     // Traverse all attributes in this sector
                     for (int j = 0; j < nFieldCnt; j++)
                     {
-                        AttributeDefinition attribDef = cLeaseTractFile.Attributes[j];
+                        AttributeDefinition attribDef = cSurveyFile.Attributes[j];
                         object attribVal = cShape.GetAttribute(attribDef);
 
                         if (null != attribVal)
@@ -540,7 +540,7 @@ namespace FenlaLin
 
                 } // Sectors
 
-                cLeaseTractFile.Dispose();
+                cSurveyFile.Dispose();
             } // else
             return bGood;
 
