@@ -526,7 +526,6 @@ namespace FenlaLin
                 }
                 else
                 {
-                    string strSeqName = strDS.ToUpper() + "_" + tbl.ToUpper() + "_SEQ";
                     System.Windows.Forms.MessageBox.Show("Need Info to create "+strDSTbl, "Error");
                 }
                 if (ok1)
@@ -678,7 +677,6 @@ namespace FenlaLin
                         else if (sColType.Contains("NUMBER"))
                         {
                             OracleNumber num = reader.GetOracleNumber(iIndex);
-                            string sTMP = reader[iIndex].ToString();
                             info.ColValue = num.ToString();
 
                         }

@@ -174,7 +174,6 @@ namespace FenlaLin
       bool bRet = false;
       string strWell = ParseSubString(strIN, nLen, fromIdx, toIdx, "bool ParseWellID").Trim().PadRight(12, '0');
       WellID = strWell;
-      int strLenTmp = strWell.Length;
       return (bRet);
     }
 
@@ -1049,7 +1048,6 @@ namespace FenlaLin
         weh_maint.REACTIV_DATE = ParseSubString(szBuffer, nLen, 317, 08, "").Trim();
         int.TryParse(ParseSubString(szBuffer, nLen, 489, 04, ""), out weh_maint.PROSPECT_CODE);
         weh_maint.PROSPECT_NAME = ParseSubString(szBuffer, nLen, 493, 20, "");
-        int nTmp_0 = weh_maint.REACTIV_DATE.Length;
       }
       else
       {

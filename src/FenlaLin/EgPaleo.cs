@@ -243,20 +243,17 @@ namespace FenlaLin
                 saArr = m_strPaleoDataList[j];
                 strSQL = "";
                 saArr.Trim();
-                string[] stringSeparators = new string[] { "," };
                 saFields = Regex.Split(saArr, ",(?=(?:[^\"]*\"[^\"]*\")*[^\"]*$)"); // commas inside quotes stay in their field
                 bInsertToTable = saFields.Length > 0;
                 if (bInsertToTable)
                 {
                     buff = saFields[0];  //record counter
-                    buff = saFields[0];
                     bInsertToTable = true;
                     if (j == 0) // 1st data line
                     {
                         //Write to CNTL table
                         PALEO_CNTL_STRUCT ePaleo_cntl = new PALEO_CNTL_STRUCT();
                         ePaleo_cntl.FILE_ID = szRecord; // fileid
-                        ePaleo_cntl.WELL_ID = saFields[1]; //Well Id // WELL ID
                         ePaleo_cntl.WELL_ID = m_Utility.TrimString(saFields[1]);
                         bWellIDexist = m_dbOracle.IsStringItemExisted("WELL_ID", ePaleo_cntl.WELL_ID, m_Dataset, "_WTOP_CNTL");
                         if (bWellIDexist)

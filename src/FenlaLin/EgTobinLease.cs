@@ -96,8 +96,7 @@ namespace FenlaLin
             Setup_DbLoaderLog("TobinLease");
             m_cEgLog.Diagnostics = m_cEgLogSQL.Diagnostics = true;
 
-            bool flag = MakeOracleConnection();
-            if (!flag)
+            if (!MakeOracleConnection())
             {
                 LogIn_DB_Click(sender, e);
             }
@@ -168,7 +167,7 @@ namespace FenlaLin
 
 
             del_SetProgress(0);
-            del_SetResult((-1));
+            del_SetResult(-1);
             del_StopLoading(1);
             del_InitializeControl(1);
 
@@ -603,7 +602,6 @@ namespace FenlaLin
                 //clear the text in the text box, and put in the selected file and path
                 richTextFileBrowser.Clear();
                 richTextFileBrowser.SelectedText = this.m_strFileName;
-                m_strFileName = this.m_strFileName;
                 //set the ready to load option = true
                 m_bFileReady = true;
                 cb_FileProcessing.Text = this.m_strFileName;
@@ -618,12 +616,11 @@ namespace FenlaLin
         private void buttonFileBrowser_Click(object sender, System.EventArgs e)
         {
             m_bFileReady = false;
-            bool _flg = this.rb_ByFolder.Checked;
-            if (!_flg)
+            if (!this.rb_ByFolder.Checked)
             {
                 this.OnFileBrowse();
             }
-            else if (_flg)
+            else
             {
 
                 this.folderBrowserDialog.SelectedPath = m_CurrDataFolder;
@@ -631,7 +628,6 @@ namespace FenlaLin
                 if (dres == DialogResult.OK)
                 {
                     this.cb_FileProcessing.Items.Clear();
-                    string sel = this.folderBrowserDialog.RootFolder.ToString();
                     richTextFileBrowser.Clear();
                     richTextFileBrowser.Text = this.folderBrowserDialog.SelectedPath;
                     if (richTextFileBrowser.Text.ToUpper() != m_CurrDataFolder.ToUpper())
@@ -702,8 +698,7 @@ namespace FenlaLin
         }
         private void rb_LoadSelected_CheckedChanged(object sender, EventArgs e)
         {
-            bool _flg = this.rb_LoadSelected.Checked;
-            if (_flg)
+            if (this.rb_LoadSelected.Checked)
             {
                 this.chkB_LeaseInfo.Checked = false;
                 this.chkB_Header.Checked = false;

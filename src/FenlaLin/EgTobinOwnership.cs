@@ -141,7 +141,6 @@ namespace FenlaLin
                 m_strFileName               = open_dialog.FileName;
                 richTextFileBrowser.Clear();
                 richTextFileBrowser.SelectedText = m_strFileName;
-                m_strFileName               = m_strFileName;
 
                 m_bFileReady                = true;
                 cb_FileProcessing.Text      = m_strFileName;
