@@ -1027,7 +1027,7 @@ namespace FenlaLin
                     bSuccess = true;
                     while (reader.Read())
                     {
-                        result = (int)reader.GetInt32(0);
+                        result = reader.GetInt32(0);
                         
                     }
                 }

@@ -321,7 +321,7 @@ namespace FenlaLin
                         m_Utility.ConvertStringToFloat(saFields[4], ref dataStruct.TOP_TIME);
                         dataStruct.ECOZONE = m_Utility.TrimString(saFields[5]);
 
-                        dataStruct.COMM = m_Utility.TrimString((String)saFields[6]); // comments
+                        dataStruct.COMM = m_Utility.TrimString(saFields[6]); // comments
                         if (dataStruct.COMM.Length > 100)
                         {
                             string dbg_strLog = "Length of COMM exceeds 100 characters - " + dataStruct.COMM.Length.ToString(); // debuggin'
@@ -329,7 +329,7 @@ namespace FenlaLin
                             strTruncated = dataStruct.COMM.Substring(0, 100);
                             dataStruct.COMM = strTruncated;
                         }
-                        dataStruct.COMPANY_SOURCE = m_Utility.TrimString((String)saFields[7]);
+                        dataStruct.COMPANY_SOURCE = m_Utility.TrimString(saFields[7]);
                         if (dataStruct.COMPANY_SOURCE.Length > 20)
                         {
                             string dbg_strLog = "Length of COMPANY_SOURCE exceeds 20 characters - " + dataStruct.COMPANY_SOURCE.Length.ToString(); // debuggin'

@@ -467,8 +467,8 @@ namespace FenlaLin
                         {
                             Vertex vertex = part2[v];
                          
-                            sav_s.REFNUM = (Int32)sai_s.REFNUM;
-                            sav_s.PTNUM = (Int32)v + 1;
+                            sav_s.REFNUM = sai_s.REFNUM;
+                            sav_s.PTNUM = v + 1;
                             sav_s.PTYPE = "d";
                             sav_s.LAT = (float)vertex.Y;
                             sav_s.LON = (float)vertex.X;
@@ -482,10 +482,10 @@ namespace FenlaLin
                                 sai_s.MINLON = (float)vertex.X;            //: MINLON     Number  //: BG query
 
                             }
-                            sai_s.MAXLAT = (float)Math.Max((float)vertex.Y, sai_s.MAXLAT);  //: MAXLAT Nu
-                            sai_s.MINLAT = (float)Math.Min((float)vertex.Y, sai_s.MINLAT);   //: MINLAT Nu
-                            sai_s.MAXLON = (float)Math.Max((float)vertex.X, sai_s.MAXLON);  //: MAXLON Nu
-                            sai_s.MINLON = (float)Math.Min((float)vertex.X, sai_s.MINLON);  //: MINLON Nu
+                            sai_s.MAXLAT = Math.Max((float)vertex.Y, sai_s.MAXLAT);  //: MAXLAT Nu
+                            sai_s.MINLAT = Math.Min((float)vertex.Y, sai_s.MINLAT);   //: MINLAT Nu
+                            sai_s.MAXLON = Math.Max((float)vertex.X, sai_s.MAXLON);  //: MAXLON Nu
+                            sai_s.MINLON = Math.Min((float)vertex.X, sai_s.MINLON);  //: MINLON Nu
 
                             szSql = "insert into " + comboBoxDS.Text;
                             szSql += "_SAV (REFNUM, PTNUM, PTYPE, LAT, LON) " +
@@ -747,7 +747,7 @@ namespace FenlaLin
 
                             trv2_s.REFNUM = tri_s.REFNUM;   //: REFNUM   Number  //: [PK]
                             trv2_s.SNO = trv2_s.REFNUM;     //: SNO      Number  //: Unique number for each lines form a township
-                            trv2_s.PTNUM = (Int32)v + 1;    //: PTNUM    Number  //: [PK]
+                            trv2_s.PTNUM = v + 1;    //: PTNUM    Number  //: [PK]
                             trv2_s.PTYPE = "d";             //: PTYPE    STRING  //: Point type, "u" for up, "d" for general
                             trv2_s.LAT = (float)vertex.Y;   //: LAT      Number  //:
                             trv2_s.LON = (float)vertex.X;   //: LON      Number  //:
@@ -762,10 +762,10 @@ namespace FenlaLin
                                 tri_s.MAXLON = (float)vertex.X;    //: BG query
                                 tri_s.MINLON = (float)vertex.X;    //: BG query
                             }
-                            tri_s.MAXLAT = (float)Math.Max((float)vertex.Y, tri_s.MAXLAT);  //: MAXLAT Nu
-                            tri_s.MINLAT = (float)Math.Min((float)vertex.Y, tri_s.MINLAT);   //: MINLAT Nu
-                            tri_s.MAXLON = (float)Math.Max((float)vertex.X, tri_s.MAXLON);  //: MAXLON Nu
-                            tri_s.MINLON = (float)Math.Min((float)vertex.X, tri_s.MINLON);  //: MINLON Nu
+                            tri_s.MAXLAT = Math.Max((float)vertex.Y, tri_s.MAXLAT);  //: MAXLAT Nu
+                            tri_s.MINLAT = Math.Min((float)vertex.Y, tri_s.MINLAT);   //: MINLAT Nu
+                            tri_s.MAXLON = Math.Max((float)vertex.X, tri_s.MAXLON);  //: MAXLON Nu
+                            tri_s.MINLON = Math.Min((float)vertex.X, tri_s.MINLON);  //: MINLON Nu
 
                             szSql = "insert into " + comboBoxDS.Text;
                             szSql += "_TRV2 (REFNUM, SNO, PTNUM, PTYPE, LAT, LON, SVCLASS, SECNUM, SECTEXT) " +
@@ -1400,7 +1400,7 @@ namespace FenlaLin
 
         private void comboBoxDS_KeyUp(object sender, KeyEventArgs e)
         {
-            if (e.KeyValue == 13)
+            if (e.KeyCode == Keys.Enter)
             {
                 this.comboBoxDS.Select(0, 0);
                 buttonCreateDS.Focus();
