@@ -110,7 +110,7 @@ namespace FenlaLin
             {
                 string strFilename                  = m_CurrDataFolder + "\\" + cb_FileProcessing.Text;
 
-                uint DBFIn                          = IO.OpenDBF(strFilename, default(IO.AccessModes), ref nFields, ref nRecords);
+                uint DBFIn                          = IO.OpenDBF(strFilename, IO.AccessModes.Default, ref nFields, ref nRecords);
                 m_fileInfo.Filename                 = strFilename;
                 m_fileInfo.nRecords                 = nRecords;
                 m_fileInfo.nFields                  = nFields;
@@ -493,7 +493,7 @@ namespace FenlaLin
             m_cEgLog.LogMsg("LoadTobinLeaseShape-" + LeaseShpFile, 0);
 
             string outStr;
-            IO.ShapeFile shaFile            = EgShapeLib.IO.ShapeFile.Open(LeaseShpFile, default(IO.AccessModes), out outStr);
+            IO.ShapeFile shaFile            = EgShapeLib.IO.ShapeFile.Open(LeaseShpFile, IO.AccessModes.Default, out outStr);
 
             if (shaFile == null)
             {
